@@ -1,0 +1,306 @@
+using System;
+using System.CodeDom;
+
+using System.Security.Principal;
+
+using System.Windows.Forms;
+using GTA;
+using GTA.Math;
+using GTA.Native;
+using static GTA.Native.Function;
+
+public class WM_spawn_army_helicopters2 : Script
+{
+    public WM_spawn_army_helicopters2()
+    {
+        this.Tick += Spawn;
+        this.Aborted += OnAbort;
+    }
+    public static Vehicle helicopter1;
+    public static Vehicle helicopter2;
+    public static Vehicle helicopter3;
+    Ped playerPed = Game.Player.Character;
+    Player player = Game.Player;
+
+    private void Spawn(object sender, EventArgs e)
+    {
+
+        if ((WM.modEnabled) && (WM_chances.chanceArmyHelicopters2 >= 80) && (WM_chances.chanceArmyHelicopters2 <= 100))
+        {
+
+            WM_chances.totalSpawnedArmyEntity += 1;
+
+            WM_chances.chanceArmyHelicopters2 = 0;
+
+            int count = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 4);
+
+            if (count >= 1)
+            {
+                helicopter1 = World.CreateVehicle(VehicleHash.Annihilator, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 285f, 0f)));
+                helicopter1.Heading = Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f);
+                helicopter1.LodDistance = 280;
+                helicopter1.Position = new Vector3(helicopter1.Position.X, helicopter1.Position.Y, World.GetGroundHeight(new Vector2(helicopter1.Position.X, helicopter1.Position.Y)) + 40f);
+                Ped driver = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                driver.LodDistance = 165;
+                driver.SetIntoVehicle(helicopter1, VehicleSeat.Driver);
+                driver.Weapons.Give(WeaponHash.PistolMk2, 200, true, true);
+                driver.FiringPattern = FiringPattern.FullAuto;
+                driver.MaxDrivingSpeed = 25f;
+                driver.RelationshipGroup = WM.armyGroup;
+                driver.CanWrithe = false;
+                driver.Task.DriveTo(helicopter1, driver.GetOffsetInWorldCoords(new Vector3(0f, 999f, 0f)), 0f, 25f);
+                driver.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(driver);
+                Call(Hash.SET_PED_AS_COP, driver, false);
+                Ped fresco = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                fresco.LodDistance = 165;
+                fresco.SetIntoVehicle(helicopter1, VehicleSeat.LeftRear);
+                fresco.Weapons.Give(WeaponHash.CombatMG, 2000, true, true);
+                fresco.Task.Wait(9999999);
+                fresco.RelationshipGroup = WM.armyGroup;
+                fresco.CanWrithe = false;
+                fresco.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(fresco);
+                Call(Hash.SET_PED_AS_COP, fresco, false);
+                Ped fresth = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                fresth.LodDistance = 165;
+                fresth.SetIntoVehicle(helicopter1, VehicleSeat.RightRear);
+                fresth.Weapons.Give(WeaponHash.CombatMG, 2000, true, true);
+                fresth.Task.Wait(9999999);
+                fresth.RelationshipGroup = WM.armyGroup;
+                fresth.CanWrithe = false;
+                fresth.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(fresth);
+                Call(Hash.SET_PED_AS_COP, fresth, false);
+                ChangeLodDistanceAfterTime(helicopter1);
+                helicopter1.EngineRunning = true;
+                helicopter1.LightsOn = true;
+                helicopter1.Speed += 25f;
+                AddSciptFlyToHelicopter(helicopter1);
+                MarkAfterTime(helicopter1);
+            }
+            if (count >= 2)
+            {
+                helicopter2 = World.CreateVehicle(VehicleHash.Annihilator, helicopter1.GetOffsetInWorldCoords(new Vector3(25f, -25f, 0f)));
+                helicopter2.Heading = helicopter1.Heading;
+                helicopter2.LodDistance = 280;
+                helicopter2.Position = new Vector3(helicopter2.Position.X, helicopter2.Position.Y, Game.Player.Character.Position.Z + 40f);
+                Ped freq = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                freq.LodDistance = 165;
+                freq.SetIntoVehicle(helicopter2, VehicleSeat.Driver);
+                freq.Weapons.Give(WeaponHash.PistolMk2, 200, true, true);
+                freq.FiringPattern = FiringPattern.FullAuto;
+                freq.MaxDrivingSpeed = 25f;
+                freq.RelationshipGroup = WM.armyGroup;
+                freq.CanWrithe = false;
+                freq.Task.DriveTo(helicopter2, freq.GetOffsetInWorldCoords(new Vector3(0f, 999f, 0f)), 0f, 25f);
+                freq.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(freq);
+                Call(Hash.SET_PED_AS_COP, freq, false);
+                Ped frees = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                frees.LodDistance = 165;
+                frees.SetIntoVehicle(helicopter2, VehicleSeat.LeftRear);
+                frees.Weapons.Give(WeaponHash.CombatMG, 2000, true, true);
+                frees.Task.Wait(9999999);
+                frees.RelationshipGroup = WM.armyGroup;
+                frees.CanWrithe = false;
+                frees.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(frees);
+                Call(Hash.SET_PED_AS_COP, frees, false);
+                Ped freer = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                freer.LodDistance = 165;
+                freer.SetIntoVehicle(helicopter2, VehicleSeat.RightRear);
+                freer.Weapons.Give(WeaponHash.CombatMG, 2000, true, true);
+                freer.Task.Wait(9999999);
+                freer.RelationshipGroup = WM.armyGroup;
+                freer.CanWrithe = false;
+                freer.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(freer);
+                Call(Hash.SET_PED_AS_COP, freer, false);
+                ChangeLodDistanceAfterTime(helicopter2);
+                helicopter2.EngineRunning = true;
+                helicopter2.LightsOn = true;
+                helicopter2.Speed += 25f;
+                AddSciptFlyToHelicopter(helicopter2);
+                MarkAfterTime(helicopter2);
+            }
+            if (count >= 3)
+            {
+                helicopter3 = World.CreateVehicle(VehicleHash.Annihilator, helicopter1.GetOffsetInWorldCoords(new Vector3(-25f, -50f, 0f)));
+                helicopter3.Heading = helicopter1.Heading;
+                helicopter3.LodDistance = 280;
+                helicopter3.Position = new Vector3(helicopter3.Position.X, helicopter3.Position.Y, Game.Player.Character.Position.Z + 40f);
+                Ped fresq = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                fresq.LodDistance = 165;
+                fresq.SetIntoVehicle(helicopter3, VehicleSeat.Driver);
+                fresq.Weapons.Give(WeaponHash.PistolMk2, 200, true, true);
+                fresq.FiringPattern = FiringPattern.FullAuto;
+                fresq.MaxDrivingSpeed = 25f;
+                fresq.RelationshipGroup = WM.armyGroup;
+                fresq.CanWrithe = false;
+                fresq.Task.DriveTo(helicopter3, fresq.GetOffsetInWorldCoords(new Vector3(0f, 999f, 0f)), 0f, 25f);
+                fresq.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(fresq);
+                Call(Hash.SET_PED_AS_COP, fresq, false);
+                Ped fress = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                fress.LodDistance = 165;
+                fress.SetIntoVehicle(helicopter3, VehicleSeat.LeftRear);
+                fress.Weapons.Give(WeaponHash.CombatMG, 2000, true, true);
+                fress.Task.Wait(9999999);
+                fress.RelationshipGroup = WM.armyGroup;
+                fress.CanWrithe = false;
+                fress.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(fress);
+                Call(Hash.SET_PED_AS_COP, fress, false);
+                Ped frese = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                frese.LodDistance = 165;
+                frese.SetIntoVehicle(helicopter3, VehicleSeat.RightRear);
+                frese.Weapons.Give(WeaponHash.CombatMG, 2000, true, true);
+                frese.Task.Wait(9999999);
+                frese.RelationshipGroup = WM.armyGroup;
+                frese.CanWrithe = false;
+                frese.DrivingStyle = DrivingStyle.Rushed;
+                MarkAfterTime(frese);
+                Call(Hash.SET_PED_AS_COP, frese, false);
+                ChangeLodDistanceAfterTime(helicopter3);
+                helicopter3.EngineRunning = true;
+                helicopter3.LightsOn = true;
+                helicopter3.Speed += 25f;
+                AddSciptFlyToHelicopter(helicopter3);
+                MarkAfterTime(helicopter3);
+            }
+        }
+    }
+
+    private void AddSciptFlyToHelicopter(Vehicle helicopter)
+    {
+        long timer = 0;
+        Vector3 comeback = helicopter.Position;
+        Vector3 comeforward = helicopter.Position;
+        float heading = helicopter.Heading;
+        bool flyable = true;
+        bool scripted = true;
+        AddRealisticCrash(helicopter);
+        Tick += (o, k) =>
+        {
+            if (helicopter != null && helicopter.Health >= 1 && !helicopter.Driver.IsInCombat && scripted)
+            {
+                if (helicopter.HeightAboveGround >= 15f && flyable)
+                {
+                    if (timer < Game.GameTime)
+                    {
+                        timer = Game.GameTime + 20;
+                        comeback = helicopter.Position;
+                        comeforward = helicopter.Position;
+                        helicopter.Speed = 25f;
+                        helicopter.Rotation = new Vector3(0f, 0f, heading);
+                        if (helicopter.Driver != null && helicopter.Driver.IsAlive)
+                        {
+                            helicopter.Driver.Weapons.Give(WeaponHash.PistolMk2, 200, false, true);
+                        }
+                    }
+                }
+                else if (helicopter.HeightAboveGround < 15f && flyable)
+                {
+                    flyable = false;
+                }
+
+                if (helicopter.Driver != null && helicopter.Driver.IsDead && flyable)
+                {
+                    flyable = false;
+                }
+
+                if (helicopter.Driver == null && flyable)
+                {
+                    flyable = false;
+                }
+
+                if (helicopter.Health <= 700 && flyable)
+                {
+                    flyable = false;
+                }
+
+                if (!flyable)
+                {
+                    helicopter.Health = 0;
+                    helicopter.BodyHealth = 0;
+                    helicopter.EngineHealth = 0;
+                }
+
+                if (helicopter != null && helicopter.Driver != null && helicopter.Driver.IsInCombat)
+                {
+                    heading = helicopter.Heading;
+                    scripted = false;
+                }
+            }
+        };
+    }
+
+    private void ChangeLodDistanceAfterTime(Vehicle vehicle)
+    {
+        long timer = Game.GameTime + 2000;
+        this.Tick += (o, k) =>
+        {
+            if (vehicle != null && timer < Game.GameTime)
+            {
+                vehicle.LodDistance = 600;
+            }
+
+        };
+    }
+
+    private void MarkAfterTime(Entity entity)
+    {
+        long timer = Game.GameTime + 3990;
+        bool marked = false;
+        if (entity != null)
+        {
+            this.Tick += (o, k) =>
+            {
+                if (!marked)
+                {
+                    if (timer <= Game.GameTime)
+                    {
+                        entity.MarkAsNoLongerNeeded();
+                        marked = true;
+                    }
+                }
+            };
+        }
+    }
+
+    private void OnAbort(object sender, EventArgs e)
+    {
+        WM_menu_ui.showWarningOnAnyScriptAbort = true;
+
+
+    }
+
+    private void AddRealisticCrash(Vehicle vehicle)
+    {
+        bool isCrashed = false;
+
+        if (vehicle != null && WM_menu_ui.realisticHelicoptersAndPlanesCrash)
+        {
+            Tick += (o, k) =>
+            {
+                if (vehicle.Health <= 0 && vehicle.HeightAboveGround <= 2f && !isCrashed)
+                {
+                    if (vehicle.ClassType == VehicleClass.Helicopters)
+                    {
+                        vehicle.Position = new Vector3(vehicle.Position.X, vehicle.Position.Y, vehicle.Position.Z - Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 2.6f, 3f));
+                    }
+                    else
+                    {
+                        vehicle.Position = new Vector3(vehicle.Position.X, vehicle.Position.Y, vehicle.Position.Z - Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 3.2f, 4.2f));
+                    }
+                    vehicle.FreezePosition = true;
+                    World.AddExplosion(vehicle.Position, ExplosionType.Plane, 3f, 1f);
+                    vehicle.FreezePosition = true;
+
+                    isCrashed = true;
+                }
+            };
+        }
+    }
+}
