@@ -6,23 +6,10 @@ using GTA.Native;
 using GTA.Math;
 
 using static WM_menu_ui;
-using static WM_spawn_manager;
-using static WM_msg_success;
-using static WM_msg_warning;
-using static WM_msg_kill_target;
-using static WM_msg_kill_player_fail;
-using static WM_msg_knife;
 
-using static WM_stats;
 
 using static WM;
-using static WM_arsenal_menu;
-using static WM_kill_target;
-using static WM_collectables;
-using static WM_player_model;
 using static WM_chances;
-using static WM_respawn;
-using static WM_locations;
 
 public class WM_spawn_bandits_soldiers : Script
 {

@@ -4,7 +4,6 @@ using GTA.Native;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
-using WarfareMode;
 
 public class WM_spawn_army_lazers : Script
 {

@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GTA;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The mod loaded as the host loads it, in an empty world and a fresh working folder.</summary>
+sealed class Host
+{
+    public readonly ScriptDomain Domain;
+    public readonly List<string> Printed = new List<string>();
+    public readonly string Folder = Path.Combine(Path.GetTempPath(), "wm-test-" + Guid.NewGuid().ToString("N"));
+
+    public Host(Action beforeLoad = null)
+    {
+        Directory.CreateDirectory(Path.Combine(Folder, "scripts"));
+        Environment.CurrentDirectory = Folder;
+        World.Reset();
+        UI.Notifications.Clear();
+        UI.Printer = Printed.Add;
+        beforeLoad?.Invoke();
+        Domain = ScriptDomain.Load(typeof(WM).Assembly.Location, Printed.Add);
+    }
+
+    /// <summary>Each key as a player presses it: KeyDown, then 250 ms of game time.</summary>
+    public void Press(params Keys[] keys)
+    {
+        foreach (Keys key in keys)
+        {
+            Domain.Press(key);
+            Domain.Wait(250);
+        }
+    }
+
+    public void Wait(int ms) => Domain.Wait(ms);
+    public IEnumerable<string> Screen => UI.Drawn.Where(d => d.StartsWith("text ")).Select(d => d.Substring(5));
+    public IEnumerable<Ped> Peds(string model) => World.GetAllPeds().Where(p => p.Model.ToString() == model);
+    public void NoException() => Assert.DoesNotContain(Printed, line => line.Contains("exception"));
+}
