@@ -22,6 +22,14 @@ sealed class Host
         World.Reset();
         UI.Notifications.Clear();
         UI.Printer = Printed.Add;
+        // the mod keeps its menus and switches in static fields: every test starts with them closed and off
+        WM.modEnabled = WM.becomeInRandomScenario = false;
+        WM.optimizedSpawnMode = true;
+        WM_menu_ui.drawMenu = WM_menu_ui.drawOptions = WM_menu_ui.drawPlay = WM_menu_ui.drawSquad = WM_menu_ui.drawMatch = false;
+        WM_menu_ui.drawMenuTools = WM_menu_ui.showWarningOnAnyScriptAbort = false;
+        WM_menu_ui.canDrawMenu = true;
+        WM_menu_ui.selected = WM_menu_ui.selectedOptions = WM_menu_ui.selectedPlay = WM_menu_ui.selectedMenuTools = 1;
+        WM_menu_ui.menuToolsCategory = "none";
         beforeLoad?.Invoke();
         Domain = ScriptDomain.Load(typeof(WM).Assembly.Location, Printed.Add);
     }
