@@ -388,8 +388,8 @@ public class WM_becomeRandom : Script
                         Vector3 endpos = helicopter.Position;
                         helicopter.Speed = 25;
                         helicopter.Rotation = new Vector3(0, 0, heading);
-                        if (helicopter1.Driver != null && helicopter1.Driver.IsAlive)
-                            helicopter1.Driver.Weapons.Give(WeaponHash.PistolMk2, 200, false, true);
+                        if (helicopter.Driver != null && helicopter.Driver.IsAlive)
+                            helicopter.Driver.Weapons.Give(WeaponHash.PistolMk2, 200, false, true);
                     }
                 }
                 else if (helicopter.HeightAboveGround < 5 && flyable)

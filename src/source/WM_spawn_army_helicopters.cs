@@ -184,9 +184,9 @@ public class WM_spawn_army_helicopters : Script
                         timer = Game.GameTime + 20;
                         helicopter.Speed = 25;
                         helicopter.Rotation = new Vector3(0, 0, headingPlane);
-                        if (helicopter1.Driver != null && helicopter1.Driver.IsAlive == true)
+                        if (helicopter.Driver != null && helicopter.Driver.IsAlive == true)
                         {
-                            helicopter1.Driver.Weapons.Give(WeaponHash.PistolMk2, 200, false, true);
+                            helicopter.Driver.Weapons.Give(WeaponHash.PistolMk2, 200, false, true);
                         }
                     }
                 }

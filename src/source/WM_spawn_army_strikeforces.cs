@@ -132,9 +132,9 @@ public class WM_spawn_army_strikeforces : Script
                         timer = Game.GameTime + 20;
                         plane.Speed = 55;
                         plane.Rotation = new Vector3(0, 0, headingPlane);
-                        if (plane1.Driver != null && plane1.Driver.IsAlive == true)
+                        if (plane.Driver != null && plane.Driver.IsAlive == true)
                         {
-                            plane1.Driver.Weapons.Give(WeaponHash.PistolMk2, 200, false, true);
+                            plane.Driver.Weapons.Give(WeaponHash.PistolMk2, 200, false, true);
                         }
                     }
                 }

@@ -30,6 +30,7 @@ sealed class Host
         WM_menu_ui.canDrawMenu = true;
         WM_menu_ui.selected = WM_menu_ui.selectedOptions = WM_menu_ui.selectedPlay = WM_menu_ui.selectedMenuTools = 1;
         WM_menu_ui.menuToolsCategory = "none";
+        WM_chances.timerUpdate = 0;
         beforeLoad?.Invoke();
         Domain = ScriptDomain.Load(typeof(WM).Assembly.Location, Printed.Add);
     }
