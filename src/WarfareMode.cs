@@ -177,8 +177,8 @@ public class WM_becomeRandom : Script
                 ped1.DrivingStyle = DrivingStyle.Rushed;
                 ped1.MarkAsNoLongerNeeded();
 
-                if (playerPlace != 0) { Ped ped2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero); ped2.LodDistance = 165; ped2.SetIntoVehicle(helicopter1, VehicleSeat.LeftRear); ped2.Weapons.Give(WeaponHash.CombatMG, 2000, true, true); ped2.Task.Wait(9999999); Function.Call(Hash.SET_PED_AS_COP, ped2, false); ped2.RelationshipGroup = WM.armyGroup; ped2.CanWrithe = false; ped2.DrivingStyle = DrivingStyle.Rushed; ped2.MarkAsNoLongerNeeded(); }
-                if (playerPlace != 2 || playerPlace != 3) { Ped ped3 = World.CreatePed("s_m_y_marine_03", Vector3.Zero); ped3.LodDistance = 165; ped3.SetIntoVehicle(helicopter1, VehicleSeat.RightRear); ped3.Weapons.Give(WeaponHash.CombatMG, 2000, true, true); ped3.Task.Wait(9999999); Function.Call(Hash.SET_PED_AS_COP, ped3, false); ped3.RelationshipGroup = WM.armyGroup; ped3.CanWrithe = false; ped3.DrivingStyle = DrivingStyle.Rushed; ped3.MarkAsNoLongerNeeded(); }
+                if (playerPlace != 1) { Ped ped2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero); ped2.LodDistance = 165; ped2.SetIntoVehicle(helicopter1, VehicleSeat.LeftRear); ped2.Weapons.Give(WeaponHash.CombatMG, 2000, true, true); ped2.Task.Wait(9999999); Function.Call(Hash.SET_PED_AS_COP, ped2, false); ped2.RelationshipGroup = WM.armyGroup; ped2.CanWrithe = false; ped2.DrivingStyle = DrivingStyle.Rushed; ped2.MarkAsNoLongerNeeded(); }
+                if (playerPlace != 2 && playerPlace != 3) { Ped ped3 = World.CreatePed("s_m_y_marine_03", Vector3.Zero); ped3.LodDistance = 165; ped3.SetIntoVehicle(helicopter1, VehicleSeat.RightRear); ped3.Weapons.Give(WeaponHash.CombatMG, 2000, true, true); ped3.Task.Wait(9999999); Function.Call(Hash.SET_PED_AS_COP, ped3, false); ped3.RelationshipGroup = WM.armyGroup; ped3.CanWrithe = false; ped3.DrivingStyle = DrivingStyle.Rushed; ped3.MarkAsNoLongerNeeded(); }
 
                 helicopter1.LodDistance = 280;
                 helicopter1.Driver.FiringPattern = FiringPattern.FullAuto;

@@ -72,6 +72,7 @@ public class SpawnTests
         SetAllChances(0);
         WM.modEnabled = true;
         WM_chances.timerUpdate = Game.GameTime + 10000000; // no rolls of its own
+        WM_chances.totalSpawnedArmyEntity = 0;
         WM_chances.chanceArmyLazers = 74;
         host.Wait(1000);
         Assert.Empty(World.GetAllVehicles());
