@@ -36,7 +36,8 @@ namespace GTA
         public Model Model { get; internal set; }
         internal bool deleted;
         internal Vector3 position;
-        public virtual Vector3 Position { get => AttachedTo != null ? AttachedTo.Position + attachOffset : position; set => position = value; }
+        /// <summary>As in the game, an entity that is gone is at the origin.</summary>
+        public virtual Vector3 Position { get => deleted ? Vector3.Zero : AttachedTo != null ? AttachedTo.Position + attachOffset : position; set => position = value; }
         public float Heading { get; set; }
         public Vector3 Rotation { get => new Vector3(0f, 0f, Heading); set => Heading = value.Z; }
         public int Health { get; set; } = 200;
@@ -192,10 +193,13 @@ namespace GTA
         internal WeaponCollection(Ped owner) { this.owner = owner; }
 
         public IReadOnlyList<Weapon> All => weapons;
-        public Weapon Current { get; private set; }
+        Weapon current;
+        readonly Weapon unarmed = new Weapon { Hash = WeaponHash.Unarmed };
+        /// <summary>The weapon in hand; as in the game, Unarmed when there is none.</summary>
+        public Weapon Current { get => current ?? unarmed; private set => current = value; }
         /// <summary>As in the game, a ped carries at most this much ammo of a weapon.</summary>
         public const int MaxAmmo = 9999;
-        public Prop CurrentWeaponObject => Current == null ? null : Current.weaponObject ?? (Current.weaponObject = new Prop { Model = new Model(Current.Hash.ToString()) });
+        public Prop CurrentWeaponObject => current == null ? null : current.weaponObject ?? (current.weaponObject = new Prop { Model = new Model(current.Hash.ToString()) });
         public bool HasWeapon(WeaponHash hash) => weapons.Any(w => w.Hash == hash);
 
         public Weapon Give(WeaponHash hash, int ammoCount, bool equipNow, bool isAmmoLoaded)

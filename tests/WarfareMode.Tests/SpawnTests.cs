@@ -14,7 +14,7 @@ public class SpawnTests
             field.SetValue(null, value);
     }
 
-    static Ped[] Armed(int group) => World.GetAllPeds().Where(p => p.RelationshipGroup == group && p.Weapons.Current != null).ToArray();
+    static Ped[] Armed(int group) => World.GetAllPeds().Where(p => p.RelationshipGroup == group && p.Weapons.Current.Hash != WeaponHash.Unarmed).ToArray();
 
     [Fact]
     public void BothSidesSpawnWhileTheModeIsOn()

@@ -30,7 +30,7 @@ public class SquadTests
         Ped[] squad = Squad();
         Assert.Equal(6, squad.Length);
         Assert.All(squad, p => Assert.Equal("s_m_y_marine_03", p.Model.ToString()));
-        Assert.All(squad, p => Assert.NotNull(p.Weapons.Current));
+        Assert.All(squad, p => Assert.NotEqual(WeaponHash.Unarmed, p.Weapons.Current.Hash));
         Assert.All(squad, p => Assert.False(p.IsInVehicle()));
         Assert.All(squad, p => Assert.StartsWith("RunTo", p.Task.Last));
         Assert.Equal(6, World.Blips.Count(b => b.Color == BlipColor.Green));
