@@ -101,7 +101,6 @@ namespace GTA
         public Vehicle CurrentVehicle => vehicle;
         public VehicleSeat SeatIndex => seat;
         public bool IsInVehicle() => vehicle != null;
-        public bool IsInVehicle(Vehicle v) => vehicle != null && vehicle == v;
         public void SetIntoVehicle(Vehicle v, VehicleSeat s) => v.Seat(this, s);
         public void RandomizeOutfit() { }
         public Entity GetKiller() => null;
@@ -120,7 +119,6 @@ namespace GTA
         public float CurrentRPM { get; set; }
         public float EngineHealth { get; set; } = 1000f;
         public float BodyHealth { get; set; } = 1000f;
-        public bool IsStopped => Speed == 0f;
         public List<VehicleDoor> BrokenDoors { get; } = new List<VehicleDoor>();
         public VehicleClass ClassType
         {
@@ -231,15 +229,12 @@ namespace GTA
         public string Last { get; private set; }
         void Set(string task) => Last = task;
         public void DriveTo(Vehicle vehicle, Vector3 target, float radius, float speed) => Set($"DriveTo {target}");
-        public void DriveTo(Vehicle vehicle, Vector3 target, float radius, float speed, int drivingstyle) => Set($"DriveTo {target}");
         public void CruiseWithVehicle(Vehicle vehicle, float speed) => Set("CruiseWithVehicle");
-        public void CruiseWithVehicle(Vehicle vehicle, float speed, int drivingstyle) => Set("CruiseWithVehicle");
         public void Wait(int duration) => Set("Wait");
         public void GuardCurrentPosition() => Set("GuardCurrentPosition");
         public void FightAgainstHatedTargets(float radius) => Set("FightAgainstHatedTargets");
         public void UseParachute() => Set("UseParachute");
         public void RunTo(Vector3 position) => Set($"RunTo {position}");
-        public void RunTo(Vector3 position, bool ignorePaths) => Set($"RunTo {position}");
         public void ParachuteTo(Vector3 position) => Set($"ParachuteTo {position}");
         public void ParkVehicle(Vehicle vehicle, Vector3 position, float heading) => Set($"ParkVehicle {position}");
         public void LeaveVehicle() => Set("LeaveVehicle");

@@ -8,7 +8,6 @@ namespace GTA.Math
         public float X, Y;
         public Vector2(float x, float y) { X = x; Y = y; }
         public static Vector2 Zero => new Vector2(0f, 0f);
-        public override string ToString() => $"X:{X:0.##} Y:{Y:0.##}";
     }
 
     public struct Vector3
@@ -38,7 +37,6 @@ namespace GTA.Math
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-        public static Vector3 operator *(Vector3 a, float s) => new Vector3(a.X * s, a.Y * s, a.Z * s);
         public override string ToString() => $"X:{X:0.##} Y:{Y:0.##} Z:{Z:0.##}";
     }
 }

@@ -36,7 +36,6 @@ namespace GTA
         public Size Size { get; set; }
         public Color Color { get; set; }
         public UIRectangle() { }
-        public UIRectangle(Point position, Size size) : this(position, size, Color.Transparent) { }
         public UIRectangle(Point position, Size size, Color color) { Position = position; Size = size; Color = color; }
         public virtual void Draw() => UI.Drawn.Add($"rect {Position.X},{Position.Y} {Size.Width}x{Size.Height} {Color.Name}");
     }

@@ -63,7 +63,6 @@ namespace GTA
         public static Ped CreatePed(Model model, Vector3 position, float heading) => Add(new Ped(), model, position, heading);
         public static Ped CreateRandomPed(Vector3 position) => Add(new Ped(), new Model("a_m_y_random_01"), position, 0f);
         public static Vehicle CreateVehicle(Model model, Vector3 position) => Add(new Vehicle(), model, position, 0f);
-        public static Vehicle CreateVehicle(Model model, Vector3 position, float heading) => Add(new Vehicle(), model, position, heading);
         public static Prop CreateProp(Model model, Vector3 position, Vector3 rotation, bool dynamic, bool placeOnGround)
         {
             Prop prop = Add(new Prop(), model, position, rotation.Z);
@@ -101,9 +100,7 @@ namespace GTA
         }
 
         public static Vector3 GetNextPositionOnStreet(Vector3 position) => new Vector3(position.X, position.Y, 0f);
-        public static Vector3 GetNextPositionOnStreet(Vector2 position) => new Vector3(position.X, position.Y, 0f);
         public static float GetGroundHeight(Vector2 position) => 0f;
-        public static float GetGroundHeight(Vector3 position) => 0f;
 
         public static void DrawMarker(MarkerType type, Vector3 pos, Vector3 dir, Vector3 rot, Vector3 scale, Color color) =>
             Markers.Add($"{type} {pos} {color.Name}");
