@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 
 namespace GTA
 {
@@ -26,8 +27,13 @@ namespace GTA
             return Notifications.Count;
         }
 
-        public static void DrawTexture(string filename, int index, int level, int time, Point pos, Size size) =>
+        /// <summary>As in the game, the file must be there, relative to the working folder ('\\' separates folders).</summary>
+        public static void DrawTexture(string filename, int index, int level, int time, Point pos, Size size)
+        {
+            if (!File.Exists(filename.Replace('\\', Path.DirectorySeparatorChar)))
+                throw new FileNotFoundException("Texture file not found: " + filename, filename);
             Drawn.Add($"texture {filename} at {pos.X},{pos.Y} size {size.Width}x{size.Height}");
+        }
     }
 
     public class UIRectangle

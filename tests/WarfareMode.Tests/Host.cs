@@ -17,7 +17,11 @@ sealed class Host
 
     public Host(Action beforeLoad = null)
     {
-        Directory.CreateDirectory(Path.Combine(Folder, "scripts"));
+        // the game's folder: scripts/ holds the mod's files as the build puts them beside WarfareMode.dll
+        string built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warfare Mode");
+        Directory.CreateDirectory(Path.Combine(Folder, "scripts", "Warfare Mode"));
+        foreach (string file in Directory.GetFiles(built))
+            File.Copy(file, Path.Combine(Folder, "scripts", "Warfare Mode", Path.GetFileName(file)));
         Environment.CurrentDirectory = Folder;
         World.Reset();
         UI.Notifications.Clear();
