@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using GTA;
+using GTA.Native;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,9 +20,9 @@ sealed class Host
     {
         // the game's folder: scripts/ holds the mod's files as the build puts them beside WarfareMode.dll
         string built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warfare Mode");
-        Directory.CreateDirectory(Path.Combine(Folder, "scripts", "Warfare Mode"));
+        string copy = Directory.CreateDirectory(Path.Combine(Folder, "scripts", "Warfare Mode")).FullName;
         foreach (string file in Directory.GetFiles(built))
-            File.Copy(file, Path.Combine(Folder, "scripts", "Warfare Mode", Path.GetFileName(file)));
+            File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
         Environment.CurrentDirectory = Folder;
         World.Reset();
         UI.Notifications.Clear();
@@ -51,6 +52,6 @@ sealed class Host
 
     public void Wait(int ms) => Domain.Wait(ms);
     public IEnumerable<string> Screen => UI.Drawn.Where(d => d.StartsWith("text ")).Select(d => d.Substring(5));
-    public IEnumerable<Ped> Peds(string model) => World.GetAllPeds().Where(p => p.Model.ToString() == model);
+    public static Vehicle[] Vehicles(VehicleHash model) => World.GetAllVehicles().Where(v => (VehicleHash)v.Model.Hash == model).ToArray();
     public void NoException() => Assert.DoesNotContain(Printed, line => line.Contains("exception"));
 }

@@ -79,7 +79,7 @@ public class SpawnTests
 
         WM_chances.chanceArmyLazers = 75;
         host.Wait(20);
-        Vehicle[] lazers = World.GetAllVehicles().Where(v => (VehicleHash)v.Model.Hash == VehicleHash.Lazer).ToArray();
+        Vehicle[] lazers = Host.Vehicles(VehicleHash.Lazer);
         Assert.NotEmpty(lazers);
         Assert.All(lazers, v => Assert.Equal(WM.armyGroup, v.Driver.RelationshipGroup));
         Assert.Equal(0, WM_chances.chanceArmyLazers);
@@ -94,12 +94,12 @@ public class SpawnTests
         SetAllChances(0);
         WM.modEnabled = true;
         WM_chances.timerUpdate = Game.GameTime + 10000000;
-        for (int i = 0; i < 10 && World.GetAllVehicles().Count(v => (VehicleHash)v.Model.Hash == VehicleHash.Annihilator) < 2; i++)
+        for (int i = 0; i < 10 && Host.Vehicles(VehicleHash.Annihilator).Length < 2; i++)
         {
             WM_chances.chanceArmyHelicopters = 80;
             host.Wait(20);
         }
-        for (int i = 0; i < 10 && World.GetAllVehicles().Count(v => (VehicleHash)v.Model.Hash == VehicleHash.Strikeforce) < 2; i++)
+        for (int i = 0; i < 10 && Host.Vehicles(VehicleHash.Strikeforce).Length < 2; i++)
         {
             WM_chances.chanceArmyStrikeforces = 90;
             host.Wait(20);

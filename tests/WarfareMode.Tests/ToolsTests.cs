@@ -13,8 +13,6 @@ public class ToolsTests
         return host;
     }
 
-    static Vehicle[] Vehicles(VehicleHash model) => World.GetAllVehicles().Where(v => (VehicleHash)v.Model.Hash == model).ToArray();
-
     [Fact]
     public void BOpensTheToolsAndLandSupportBringsAnArmedArmyCrew()
     {
@@ -22,7 +20,7 @@ public class ToolsTests
         host.Press(Keys.B);
         Assert.True(WM_menu_ui.drawMenuTools);
         host.Press(Keys.Down, Keys.Enter, Keys.Down, Keys.Enter);
-        Vehicle apc = Vehicles(VehicleHash.APC).Single();
+        Vehicle apc = Host.Vehicles(VehicleHash.APC).Single();
         Assert.NotEmpty(apc.Occupants);
         Assert.All(apc.Occupants, p => Assert.Equal(WM.armyGroup, p.RelationshipGroup));
         Assert.All(apc.Occupants, p => Assert.NotEqual(WeaponHash.Unarmed, p.Weapons.Current.Hash));
@@ -35,14 +33,14 @@ public class ToolsTests
     {
         Host host = Open();
         host.Press(Keys.B, Keys.Enter, Keys.Enter);
-        Vehicle strikeforce = Vehicles(VehicleHash.Strikeforce).Single();
+        Vehicle strikeforce = Host.Vehicles(VehicleHash.Strikeforce).Single();
         Assert.Equal(5, World.GetAllPeds().Count(p => !p.IsVisible && p.RelationshipGroup == WM.armyGroup));
 
         host.Press(Keys.Back, Keys.Down, Keys.Enter, Keys.Down, Keys.Down, Keys.Down, Keys.Enter);
-        Assert.Single(Vehicles(VehicleHash.Rhino));
+        Assert.Single(Host.Vehicles(VehicleHash.Rhino));
 
         host.Press(Keys.Back, Keys.Down, Keys.Down, Keys.Enter, Keys.Enter);
-        Assert.Single(Vehicles(VehicleHash.Titan));
+        Assert.Single(Host.Vehicles(VehicleHash.Titan));
         host.NoException();
     }
 
@@ -51,10 +49,10 @@ public class ToolsTests
     {
         Host host = Open();
         host.Press(Keys.B, Keys.Down, Keys.Enter, Keys.Down, Keys.Enter, Keys.Enter);
-        Assert.Single(Vehicles(VehicleHash.APC));
+        Assert.Single(Host.Vehicles(VehicleHash.APC));
         host.Wait(16000);
         host.Press(Keys.Enter);
-        Assert.Equal(2, Vehicles(VehicleHash.APC).Length);
+        Assert.Equal(2, Host.Vehicles(VehicleHash.APC).Length);
     }
 
     [Fact]
