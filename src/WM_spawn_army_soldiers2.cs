@@ -50,6 +50,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped1 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped1 == null) return;
                 ped1.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped1, 100);
 
@@ -57,7 +58,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped1.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType1 == 1)
                 {
                     ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -91,6 +92,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped2 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped2 == null) return;
                 ped2.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped2, 100);
 
@@ -98,7 +100,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped2.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType2 == 1)
                 {
                     ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -132,6 +134,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped3 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped3 == null) return;
                 ped3.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped3, 100);
 
@@ -139,7 +142,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped3.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType3 == 1)
                 {
                     ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -173,6 +176,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped4 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped4 == null) return;
                 ped4.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped4, 100);
 
@@ -180,7 +184,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped4.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType4 == 1)
                 {
                     ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -214,6 +218,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped5 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped5 == null) return;
                 ped5.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped5, 100);
 
@@ -221,7 +226,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped5.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType5 == 1)
                 {
                     ped5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -255,6 +260,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped6 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped6 == null) return;
                 ped6.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped6, 100);
 
@@ -262,7 +268,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped6.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType6 == 1)
                 {
                     ped6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -296,6 +302,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped7 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped7 == null) return;
                 ped7.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped7, 100);
 
@@ -303,7 +310,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped7.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType7 == 1)
                 {
                     ped7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -337,6 +344,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped8 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped8 == null) return;
                 ped8.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped8, 100);
 
@@ -344,7 +352,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped8.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType8 == 1)
                 {
                     ped8.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -378,6 +386,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped9 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped9 == null) return;
                 ped9.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped9, 100);
 
@@ -385,7 +394,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped9.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType9 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType9 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType9 == 1)
                 {
                     ped9.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -419,6 +428,7 @@ public class WM_spawn_army_soldiers2 : Script
             {
                 Vector3 nextPositionOnStreet = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped10 = World.CreatePed("s_m_y_marine_03", nextPositionOnStreet.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped10 == null) return;
                 ped10.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped10, 100);
 
@@ -426,7 +436,7 @@ public class WM_spawn_army_soldiers2 : Script
                 ped10.RelationshipGroup = WM.armyGroup;
 
                 // Weapons
-                int weaponType10 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weaponType10 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weaponType10 == 1)
                 {
                     ped10.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -466,11 +476,13 @@ public class WM_spawn_army_soldiers2 : Script
     {
         long timer = Game.GameTime + 2000;
 
-        Tick += (object o, EventArgs k) =>
+        EventHandler lod = null;
+        Tick += lod = (object o, EventArgs k) =>
         {
             if (vehicle != null && timer < Game.GameTime)
             {
                 vehicle.LodDistance = 750;
+                Tick -= lod;
             }
         };
     }
@@ -485,12 +497,14 @@ public class WM_spawn_army_soldiers2 : Script
 
         if (entity != null)
         {
-            Tick += (object o, EventArgs k) =>
+            EventHandler mark = null;
+            Tick += mark = (object o, EventArgs k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }

@@ -56,13 +56,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord1 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped1 = World.CreatePed("s_m_y_blackops_01", coord1.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped1 == null) return;
 				ped1.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped1, 100);
 
 				ped1.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit1 == 1)
 				{
@@ -102,13 +103,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord2 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped2 = World.CreatePed("s_m_y_blackops_02", coord2.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped2 == null) return;
 				ped2.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped2, 100);
 
 				ped2.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit2 == 1)
 				{
@@ -147,13 +149,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord3 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped3 = World.CreatePed("s_m_y_blackops_03", coord3.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped3 == null) return;
 				ped3.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped3, 100);
 
 				ped3.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit3 == 1)
 				{
@@ -192,13 +195,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord4 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped4 = World.CreatePed("s_m_y_blackops_01", coord4.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped4 == null) return;
 				ped4.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped4, 100);
 
 				ped4.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit4 == 1)
 				{
@@ -237,13 +241,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord5 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped5 = World.CreatePed("s_m_y_blackops_02", coord5.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped5 == null) return;
 				ped5.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped5, 100);
 
 				ped5.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit5 == 1)
 				{
@@ -283,13 +288,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord6 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped6 = World.CreatePed("s_m_y_blackops_03", coord6.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped6 == null) return;
 				ped6.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped6, 100);
 
 				ped6.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit6 == 1)
 				{
@@ -328,13 +334,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord7 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped7 = World.CreatePed("s_m_y_blackops_01", coord7.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped7 == null) return;
 				ped7.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped7, 100);
 
 				ped7.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit7 == 1)
 				{
@@ -373,13 +380,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord8 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped8 = World.CreatePed("s_m_y_blackops_02", coord8.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped8 == null) return;
 				ped8.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped8, 100);
 
 				ped8.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit8 == 1)
 				{
@@ -418,13 +426,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord9 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped9 = World.CreatePed("s_m_y_blackops_03", coord9.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped9 == null) return;
 				ped9.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped9, 100);
 
 				ped9.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit9 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit9 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit9 == 1)
 				{
@@ -463,13 +472,14 @@ public class WM_spawn_bandits_soldiers : Script
 				Vector3 coord10 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
 
 				ped10 = World.CreatePed("s_m_y_blackops_01", coord10.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), (Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f)));
+				if (ped10 == null) return;
 				ped10.LodDistance = 165;
 
 				Function.Call(Hash.SET_PED_COMBAT_RANGE, ped10, 100);
 
 				ped10.RelationshipGroup = banditsGroup;
 
-				int randomWeaponBandit10 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+				int randomWeaponBandit10 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
 				if (randomWeaponBandit10 == 1)
 				{
@@ -510,12 +520,14 @@ public class WM_spawn_bandits_soldiers : Script
 		bool marked = false;
 		if (entity != null)
 			{
-			Tick += (o, k) =>
+			EventHandler mark = null;
+			Tick += mark = (o, k) =>
 			{
 				if (!marked && timer <= Game.GameTime)
 				{
 					entity.MarkAsNoLongerNeeded();
 					marked = true;
+					Tick -= mark;
 				}
 			};
 		}

@@ -41,7 +41,7 @@ public class WM_spawn_bandits_technicals2 : Script
          {
 	        if(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)))) <= 50f)
 	        {
-             int randomVehicle = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+             int randomVehicle = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
              if (randomVehicle == 1)
              {
                 jeep1 = World.CreateVehicle(VehicleHash.Technical, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
@@ -71,7 +71,7 @@ public class WM_spawn_bandits_technicals2 : Script
              ped1.SetIntoVehicle(jeep1, VehicleSeat.Driver);
              ped1.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckD = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+             int weaponCheckD = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
              if (weaponCheckD == 1)
              {
                 ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -95,7 +95,7 @@ public class WM_spawn_bandits_technicals2 : Script
              ped2.SetIntoVehicle(jeep1, VehicleSeat.Passenger);
              ped2.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckD1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+             int weaponCheckD1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
              if (weaponCheckD1 == 1)
              {
                 ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -117,7 +117,7 @@ public class WM_spawn_bandits_technicals2 : Script
              ped3.SetIntoVehicle(jeep1, VehicleSeat.LeftRear);
              ped3.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckD2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+             int weaponCheckD2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
              if (weaponCheckD2 == 1)
              {
                 ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -145,7 +145,7 @@ public class WM_spawn_bandits_technicals2 : Script
          {
             if(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)))) <= 50f)
 	        {
-             int randomVehicle1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+             int randomVehicle1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
              if (randomVehicle1 == 1)
              {
                 jeep2 = World.CreateVehicle(VehicleHash.Technical, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
@@ -175,7 +175,7 @@ public class WM_spawn_bandits_technicals2 : Script
              ped5.SetIntoVehicle(jeep2, VehicleSeat.Driver);
              ped5.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckE = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+             int weaponCheckE = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
              if (weaponCheckE == 1)
              {
                 ped5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -199,7 +199,7 @@ public class WM_spawn_bandits_technicals2 : Script
              ped6.SetIntoVehicle(jeep2, VehicleSeat.Passenger);
              ped6.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckE1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+             int weaponCheckE1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
              if (weaponCheckE1 == 1)
              {
                 ped6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -220,7 +220,7 @@ public class WM_spawn_bandits_technicals2 : Script
              ped7.SetIntoVehicle(jeep2, VehicleSeat.LeftRear);
              ped7.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckE2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+             int weaponCheckE2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
              if (weaponCheckE2 == 1)
              {
                 ped7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -253,12 +253,14 @@ public class WM_spawn_bandits_technicals2 : Script
 
             if (entity != null)
             {
-                Tick += (o, k) =>
+                EventHandler mark = null;
+                Tick += mark = (o, k) =>
                 {
                     if (!marked && timer <= Game.GameTime)
                     {
                         entity.MarkAsNoLongerNeeded();
                         marked = true;
+                        Tick -= mark;
                     }
                 };
             }

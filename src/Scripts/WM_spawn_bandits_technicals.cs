@@ -35,7 +35,7 @@ public class WM_spawn_bandits_technicals : Script
 			{
 				if ( GameplayCamera.GetOffsetInWorldCoords( new Vector3( 0f, 205f, 0f ) ).DistanceTo( World.GetNextPositionOnStreet( GameplayCamera.GetOffsetInWorldCoords( new Vector3( 0f, 205f, 0f ) ) ) ) <= 50f )
 				{
-					int bandits_weapon = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 5 );
+					int bandits_weapon = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 6 );
 					if ( bandits_weapon == 1 )
 					{
 						jeep1 = World.CreateVehicle( VehicleHash.Technical, GameplayCamera.GetOffsetInWorldCoords( new Vector3( 0f, 205f, 0f ) ) );
@@ -71,7 +71,7 @@ public class WM_spawn_bandits_technicals : Script
 					ped1.LodDistance = 165;
 					ped1.SetIntoVehicle( jeep1, VehicleSeat.Driver );
 					ped1.RelationshipGroup = WM.banditsGroup;
-					int bandits_weapon1 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 5 );
+					int bandits_weapon1 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 6 );
 					if ( bandits_weapon1 == 1 )
 					{
 						ped1.Weapons.Give( WeaponHash.CarbineRifleMk2, 999, true, true );
@@ -100,7 +100,7 @@ public class WM_spawn_bandits_technicals : Script
 					ped2.LodDistance = 165;
 					ped2.SetIntoVehicle( jeep1, VehicleSeat.Passenger );
 					ped2.RelationshipGroup = WM.banditsGroup;
-					int bandits_weapon2 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 5 );
+					int bandits_weapon2 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 6 );
 					if ( bandits_weapon2 == 1 )
 					{
 						ped2.Weapons.Give( WeaponHash.CarbineRifleMk2, 999, true, true );
@@ -128,7 +128,7 @@ public class WM_spawn_bandits_technicals : Script
 					ped3.SetIntoVehicle( jeep1, VehicleSeat.LeftRear );
 					ped3.FiringPattern = FiringPattern.FullAuto;
 					ped3.RelationshipGroup = WM.banditsGroup;
-					int bandits_weapon3 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 5 );
+					int bandits_weapon3 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 6 );
 					if ( bandits_weapon3 == 1 )
 					{
 						ped3.Weapons.Give( WeaponHash.CarbineRifleMk2, 999, true, true );
@@ -161,7 +161,7 @@ public class WM_spawn_bandits_technicals : Script
 			{
 				if ( GameplayCamera.GetOffsetInWorldCoords( new Vector3( 0f, 205f, 0f ) ).DistanceTo( World.GetNextPositionOnStreet( GameplayCamera.GetOffsetInWorldCoords( new Vector3( 0f, 205f, 0f ) ) ) ) <= 50f )
 				{
-					int bandits_weapon = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 5 );
+					int bandits_weapon = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 6 );
 					if ( bandits_weapon == 1 )
 					{
 						jeep2 = World.CreateVehicle( VehicleHash.Technical, GameplayCamera.GetOffsetInWorldCoords( new Vector3( 0f, 205f, 0f ) ) );
@@ -197,7 +197,7 @@ public class WM_spawn_bandits_technicals : Script
 					ped5.LodDistance = 165;
 					ped5.SetIntoVehicle( jeep2, VehicleSeat.Driver );
 					ped5.RelationshipGroup = WM.banditsGroup;
-					int bandits_weapon1 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 5 );
+					int bandits_weapon1 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 6 );
 					if ( bandits_weapon1 == 1 )
 					{
 						ped5.Weapons.Give( WeaponHash.CarbineRifleMk2, 999, true, true );
@@ -226,7 +226,7 @@ public class WM_spawn_bandits_technicals : Script
 					ped6.LodDistance = 165;
 					ped6.SetIntoVehicle( jeep2, VehicleSeat.Passenger );
 					ped6.RelationshipGroup = WM.banditsGroup;
-					int bandits_weapon2 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 5 );
+					int bandits_weapon2 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 6 );
 					if ( bandits_weapon2 == 1 )
 					{
 						ped6.Weapons.Give( WeaponHash.CarbineRifleMk2, 999, true, true );
@@ -254,7 +254,7 @@ public class WM_spawn_bandits_technicals : Script
 					ped7.SetIntoVehicle( jeep2, VehicleSeat.LeftRear );
 					ped7.FiringPattern = FiringPattern.FullAuto;
 					ped7.RelationshipGroup = WM.banditsGroup;
-					int bandits_weapon3 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 5 );
+					int bandits_weapon3 = Function.Call<int>( Hash.GET_RANDOM_INT_IN_RANGE, 1, 6 );
 					if ( bandits_weapon3 == 1 )
 					{
 						ped7.Weapons.Give( WeaponHash.CarbineRifleMk2, 999, true, true );
@@ -292,12 +292,14 @@ public class WM_spawn_bandits_technicals : Script
 		bool marked = false;
 		if ( entity != null )
 		{
-			this.Tick += ( o, k ) =>
+			EventHandler mark = null;
+			this.Tick += mark = ( o, k ) =>
 			{
 				if ( !marked && timer <= Game.GameTime )
 				{
 					entity.MarkAsNoLongerNeeded();
 					marked = true;
+					this.Tick -= mark;
 				}
 			};
 		}

@@ -308,7 +308,8 @@ public class WM_zoneControl : Script
 
         bool allowed = true;
 
-        Tick += delegate (object o, EventArgs d)
+        EventHandler warning = null;
+        Tick += warning = delegate (object o, EventArgs d)
         {
             if (timer >= Game.GameTime && allowed)
             {
@@ -318,6 +319,7 @@ public class WM_zoneControl : Script
             else if (timer < Game.GameTime && allowed)
             {
                 allowed = false;
+                Tick -= warning;
             }
         };
     }
@@ -358,7 +360,8 @@ public class WM_zoneControl : Script
 
         //GAME TICK
 
-        Tick += delegate (object o, EventArgs k)
+        EventHandler match = null;
+        Tick += match = delegate (object o, EventArgs k)
         {
             if (enabled)
             {
@@ -641,6 +644,7 @@ public class WM_zoneControl : Script
             if(!start && enabled)
             {
                 enabled = false;
+                Tick -= match;
             }
         };
     }
@@ -662,7 +666,8 @@ public class WM_zoneControl : Script
 
         //GAME TICK
 
-        Tick += delegate (object o, EventArgs k)
+        EventHandler match = null;
+        Tick += match = delegate (object o, EventArgs k)
         {
             if (enabled)
             {
@@ -708,6 +713,7 @@ public class WM_zoneControl : Script
             {
                 Function.Call(Hash.SET_MAX_WANTED_LEVEL, 5);
                 enabled = false;
+                Tick -= match;
             }
         };
     }
@@ -771,7 +777,8 @@ public class WM_zoneControl : Script
         bool enabled = true;
         long timer = Game.GameTime + time;
 
-        Tick += delegate (object o, EventArgs r)
+        EventHandler traffic = null;
+        Tick += traffic = delegate (object o, EventArgs r)
         {
             if (enabled)
             {
@@ -812,6 +819,7 @@ public class WM_zoneControl : Script
                 else
                 {
                     enabled = false;
+                    Tick -= traffic;
                 }
             }
         };

@@ -84,7 +84,7 @@ public partial class WM_menu_ui : Script
         Vehicle plane = World.CreateVehicle(VehicleHash.Titan, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -698, 0f)));
         plane.LodDistance = 1000;
         plane.Heading = GameplayCamera.Rotation.Z;
-        plane.Position = new Vector3(plane.Position.X, plane.Position.Y, plane.HeightAboveGround + 125);
+        plane.Position = new Vector3(plane.Position.X, plane.Position.Y, plane.Position.Z + 125);
         MarkAfterTime(plane, 18000);
         AddSciptFlyToPlane(plane);
         plane.HasCollision = true;
@@ -94,7 +94,8 @@ public partial class WM_menu_ui : Script
         plane.Speed += 55.0f;
 
         plane.BreakDoor(VehicleDoor.Trunk);
-        Tick += (o, k) =>
+        System.EventHandler drop = null;
+        Tick += drop = (o, k) =>
         {
             if(plane.Position.DistanceTo2D(callPosition) <= 3.0f && !dropped && airDrop == null)
             {
@@ -130,10 +131,11 @@ public partial class WM_menu_ui : Script
                     {
                         airDrop.Delete();
                         dropped = true;
+                        Tick -= drop;
 
                         DrawWarningOnScreen("NOTIFICATION", "YOU TOOK " + weaponText + " WITH " + ammoCount + " AMMO FROM AIRDROP", 3000, Color.Yellow);
 
-                        Game.Player.Character.Weapons.Give(weapon, ammoCount, true, false);
+                        Game.Player.Character.Weapons.Give(weapon, 0, true, false);
                         Game.Player.Character.Weapons.Select(weapon);
                         Game.Player.Character.Weapons.Current.Ammo += ammoCount;
                     }

@@ -24,7 +24,7 @@ public class WM_spawn_army_lazers : Script
             WM_chances.totalSpawnedArmyEntity++;
             WM_chances.chanceArmyLazers = 0;
 
-            int lazerSpawnDifficulty = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
+            int lazerSpawnDifficulty = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 4);
 
             if (lazerSpawnDifficulty >= 1)
             {
@@ -123,11 +123,12 @@ public class WM_spawn_army_lazers : Script
         bool scripted = true;
         bool usingParachute = false;
         AddRealisticCrash(plane);
-        Tick += delegate (object o, EventArgs k)
+        EventHandler fly = null;
+        Tick += fly = delegate (object o, EventArgs k)
         {
             if (plane != null && plane.Health >= 1)
             {
-                if ((plane.HeightAboveGround >= 15) && flyable && !plane.Driver.IsInCombat && scripted)
+                if ((plane.HeightAboveGround >= 15) && flyable && (plane.Driver == null || !plane.Driver.IsInCombat) && scripted)
                 {
                     if (timer < Game.GameTime)
                     {
@@ -168,6 +169,7 @@ public class WM_spawn_army_lazers : Script
                     plane.Health = 0;
                     plane.BodyHealth = 0;
                     plane.EngineHealth = 0;
+                    Tick -= fly;
                 }
 
                 //If pilot is in combat, the scripted flight stops.
@@ -178,7 +180,7 @@ public class WM_spawn_army_lazers : Script
                 }
 
                 //If guy in plane is crashing, he takes his personal parachute and leaves the plane.
-                if (plane.Driver.IsInAir && !usingParachute)
+                if (plane.Driver != null && plane.Driver.IsInAir && !usingParachute)
                 {
                     plane.Driver.Weapons.Give(WeaponHash.Parachute, 10, true, true);
                     plane.Driver.Task.UseParachute();
@@ -191,11 +193,13 @@ public class WM_spawn_army_lazers : Script
     private void ChangeLodDistanceAfterTime(Vehicle vehicle)
     {
         long timer = Game.GameTime + 2000;
-        Tick += delegate (object o, EventArgs k)
+        EventHandler lod = null;
+        Tick += lod = delegate (object o, EventArgs k)
         {
             if (vehicle != null && timer < Game.GameTime)
             {
                 vehicle.LodDistance = 600;
+                Tick -= lod;
             }
         };
     }
@@ -205,12 +209,14 @@ public class WM_spawn_army_lazers : Script
         bool marked = false;
         if (entity != null)
         {
-            Tick += delegate (object o, EventArgs k)
+            EventHandler mark = null;
+            Tick += mark = delegate (object o, EventArgs k)
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }
@@ -225,7 +231,8 @@ public class WM_spawn_army_lazers : Script
         bool isCrashed = false;
         if (vehicle != null && WM_menu_ui.realisticHelicoptersAndPlanesCrash)
         {
-            Tick += delegate (object o, EventArgs k)
+            EventHandler crash = null;
+            Tick += crash = delegate (object o, EventArgs k)
             {
                 if (vehicle.Health <= 0 && vehicle.HeightAboveGround <= 2 && !isCrashed)
                 {
@@ -241,6 +248,7 @@ public class WM_spawn_army_lazers : Script
                     World.AddExplosion(vehicle.Position, ExplosionType.Plane, 3, 1);
                     vehicle.FreezePosition = true;
                     isCrashed = true;
+                    Tick -= crash;
                 }
             };
         }

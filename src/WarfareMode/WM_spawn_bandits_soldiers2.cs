@@ -37,10 +37,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped1 = World.CreatePed("s_m_y_blackops_01", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped1 == null) return;
                 ped1.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped1, 100);
                 ped1.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped1.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped1.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped1.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -54,10 +55,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped2 = World.CreatePed("s_m_y_blackops_02", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped2 == null) return;
                 ped2.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped2, 100);
                 ped2.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped2.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped2.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped2.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -71,10 +73,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped3 = World.CreatePed("s_m_y_blackops_03", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped3 == null) return;
                 ped3.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped3, 100);
                 ped3.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped3.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped3.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped3.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -88,10 +91,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped4 = World.CreatePed("s_m_y_blackops_01", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped4 == null) return;
                 ped4.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped4, 100);
                 ped4.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped4.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped4.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped4.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -105,10 +109,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped5 = World.CreatePed("s_m_y_blackops_02", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped5 == null) return;
                 ped5.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped5, 100);
                 ped5.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1)
                 {
                     ped5.Weapons.Give((WeaponHash)0x394F415C, 999, false, true);
@@ -126,10 +131,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped6 = World.CreatePed("s_m_y_blackops_03", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped6 == null) return;
                 ped6.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped6, 100);
                 ped6.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped6.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped6.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped6.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -143,10 +149,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped7 = World.CreatePed("s_m_y_blackops_01", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped7 == null) return;
                 ped7.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped7, 100);
                 ped7.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped7.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped7.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped7.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -160,10 +167,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped8 = World.CreatePed("s_m_y_blackops_02", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped8 == null) return;
                 ped8.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped8, 100);
                 ped8.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped8.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped8.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped8.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -177,10 +185,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped9 = World.CreatePed("s_m_y_blackops_03", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped9 == null) return;
                 ped9.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped9, 100);
                 ped9.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped9.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped9.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped9.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -194,10 +203,11 @@ public class WM_spawn_bandits_soldiers2 : Script
             {
                 Vector3 loc = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170f, 0)));
                 ped10 = World.CreatePed("s_m_y_blackops_01", loc.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped10 == null) return;
                 ped10.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped10, 100);
                 ped10.RelationshipGroup = WM.banditsGroup;
-                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1) ped10.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
                 else if (randomWeapon == 2) ped10.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
                 else if (randomWeapon == 3) ped10.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
@@ -216,12 +226,14 @@ public class WM_spawn_bandits_soldiers2 : Script
         bool marked = false;
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }

@@ -1535,7 +1535,7 @@ public class WM : Script
                 {
                     foreach (Ped ped in allPeds)
                     {
-                        ped.Delete();
+                        if (ped != Game.Player.Character) ped.Delete();
                     }
                 }
 
@@ -1545,7 +1545,7 @@ public class WM : Script
                 {
                     foreach (Vehicle vehicle in allVehicles)
                     {
-                        vehicle.Delete();
+                        if (vehicle != Game.Player.Character.CurrentVehicle) vehicle.Delete();
                     }
                 }
             }

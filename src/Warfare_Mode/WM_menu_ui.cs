@@ -19,7 +19,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED APC", 3000, Color.Y
     army.SetIntoVehicle(veh, VehicleSeat.Driver);
     TaskDriveToPositionAndPatrolNear(army, Game.Player.Character.Position, 15f);
     army.RelationshipGroup = WM.armyGroup;
-    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn1 == 1)
     {
         army.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -50,7 +50,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED APC", 3000, Color.Y
     army2.SetIntoVehicle(veh, VehicleSeat.Passenger);
     army2.FiringPattern = FiringPattern.FullAuto;
     army2.RelationshipGroup = WM.armyGroup;
-    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn2 == 1)
     {
         army2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -92,7 +92,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color
     army.SetIntoVehicle(veh, VehicleSeat.Driver);
     TaskDriveToPositionAndPatrolNear(army, Game.Player.Character.Position, 20);
     army.RelationshipGroup = WM.armyGroup;
-    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn1 == 1)
     {
         army.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -122,7 +122,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color
     army2.LodDistance = 165;
     army2.SetIntoVehicle(veh, VehicleSeat.Passenger);
     army2.RelationshipGroup = WM.armyGroup;
-    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn2 == 1)
     {
         army2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -150,7 +150,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color
     army3.LodDistance = 165;
     army3.SetIntoVehicle(veh, VehicleSeat.LeftRear);
     army3.RelationshipGroup = WM.armyGroup;
-    int sn3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn3 == 1)
     {
         army3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -178,7 +178,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color
     army4.LodDistance = 165;
     army4.SetIntoVehicle(veh, VehicleSeat.RightRear);
     army4.RelationshipGroup = WM.armyGroup;
-    int sn4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn4 == 1)
     {
         army4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -206,7 +206,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color
     army5.LodDistance = 165;
     army5.SetIntoVehicle(veh, VehicleSeat.ExtraSeat1);
     army5.RelationshipGroup = WM.armyGroup;
-    int sn5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn5 == 1)
     {
         army5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -234,7 +234,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color
     army6.LodDistance = 165;
     army6.SetIntoVehicle(veh, VehicleSeat.ExtraSeat2);
     army6.RelationshipGroup = WM.armyGroup;
-    int sn6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn6 == 1)
     {
         army6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -262,7 +262,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color
     army7.LodDistance = 165;
     army7.SetIntoVehicle(veh, VehicleSeat.ExtraSeat3);
     army7.RelationshipGroup = WM.armyGroup;
-    int sn7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn7 == 1)
     {
         army7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -290,7 +290,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color
     army8.LodDistance = 165;
     army8.SetIntoVehicle(veh, VehicleSeat.ExtraSeat4);
     army8.RelationshipGroup = WM.armyGroup;
-    int sn8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn8 == 1)
     {
         army8.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -332,7 +332,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TANK", 3000, Color.
     army.SetIntoVehicle(veh, VehicleSeat.Driver);
     TaskDriveToPositionAndPatrolNear(army, Game.Player.Character.Position, 15f);
     army.RelationshipGroup = WM.armyGroup;
-    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn1 == 1)
     {
         army.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -363,7 +363,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TANK", 3000, Color.
     army2.SetIntoVehicle(veh, VehicleSeat.Passenger);
     army2.FiringPattern = FiringPattern.BurstFireTank;
     army2.RelationshipGroup = WM.armyGroup;
-    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn2 == 1)
     {
         army2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -404,7 +404,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED MISSILE", 3000, Col
     army.SetIntoVehicle(chinook, VehicleSeat.Driver);
     army.FiringPattern = FiringPattern.FullAuto;
     army.RelationshipGroup = WM.armyGroup;
-    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 5 });
+    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
     if (sn1 == 1)
     {
         army.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -450,7 +450,7 @@ private void CallAirdropAmmo()
     Vehicle plane = World.CreateVehicle((Model)VehicleHash.Titan, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -698f, 0f)));
     plane.LodDistance = 1000;
     plane.Heading = GameplayCamera.Rotation.Z;
-    plane.Position = new Vector3(plane.Position.X, plane.Position.Y, plane.HeightAboveGround + 125f);
+    plane.Position = new Vector3(plane.Position.X, plane.Position.Y, plane.Position.Z + 125f);
     MarkAfterTime(plane, 18000);
     AddSciptFlyToPlane(plane);
     plane.HasCollision = true;
@@ -459,7 +459,8 @@ private void CallAirdropAmmo()
     plane.LandingGear = VehicleLandingGear.Closing;
     plane.Speed += 55;
     plane.BreakDoor(VehicleDoor.Trunk);
-    Tick += delegate(object o, System.EventArgs k)
+    System.EventHandler drop = null;
+    Tick += drop = delegate(object o, System.EventArgs k)
     {
         if (plane.Position.DistanceTo2D(callPosition) <= 3 && !dropped && airDrop == null)
         {
@@ -490,6 +491,7 @@ private void CallAirdropAmmo()
                 {
                     airDrop.Delete();
                     dropped = true;
+                    Tick -= drop;
                     DrawWarningOnScreen("NOTIFICATION", "YOU TOOK " + ammoCount.ToString() + " AMMO FROM AIRDROP", 3000, Color.Yellow);
                     Game.Player.Character.Weapons.Current.Ammo += ammoCount;
                 }

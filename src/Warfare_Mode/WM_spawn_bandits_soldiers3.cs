@@ -44,10 +44,11 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped1
                 Vector3 positionAroundPlayer = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped1 = World.CreatePed("s_m_y_blackops_01", positionAroundPlayer.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped1 == null) return;
                 ped1.LodDistance = 165;
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped1, 100);
                 ped1.RelationshipGroup = WM.banditsGroup;
-                int ped1Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped1Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped1Weapon == 1)
                 {
                     ped1.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -77,10 +78,11 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped2
                 Vector3 positionAroundPlayer2 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped2 = World.CreatePed("s_m_y_blackops_02", positionAroundPlayer2.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped2 == null) return;
                 ped2.LodDistance = 165;
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped2, 100);
                 ped2.RelationshipGroup = WM.banditsGroup;
-                int ped2Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped2Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped2Weapon == 1)
                 {
                     ped2.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -110,10 +112,11 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped3
                 Vector3 positionAroundPlayer3 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped3 = World.CreatePed("s_m_y_blackops_03", positionAroundPlayer3.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped3 == null) return;
                 ped3.LodDistance = 165;
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped3, 100);
                 ped3.RelationshipGroup = WM.banditsGroup;
-                int ped3Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped3Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped3Weapon == 1)
                 {
                     ped3.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -143,10 +146,11 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped4
                 Vector3 positionAroundPlayer4 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped4 = World.CreatePed("s_m_y_blackops_01", positionAroundPlayer4.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped4 == null) return;
                 ped4.LodDistance = 165;
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped4, 100);
                 ped4.RelationshipGroup = WM.banditsGroup;
-                int ped4Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped4Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped4Weapon == 1)
                 {
                     ped4.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -176,10 +180,11 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped5
                 Vector3 positionAroundPlayer5 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped5 = World.CreatePed("s_m_y_blackops_02", positionAroundPlayer5.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped5 == null) return;
                 ped5.LodDistance = 165;
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped5, 100);
                 ped5.RelationshipGroup = WM.banditsGroup;
-                int ped5Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped5Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped5Weapon == 1)
                 {
                     ped5.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, false, true);
@@ -210,10 +215,11 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped6
                 Vector3 positionAroundPlayer6 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped6 = World.CreatePed("s_m_y_blackops_03", positionAroundPlayer6.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped6 == null) return;
                 ped6.LodDistance = 165;
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped6, 100);
                 ped6.RelationshipGroup = WM.banditsGroup;
-                int ped6Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped6Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped6Weapon == 1)
                 {
                     ped6.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -243,11 +249,12 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped7
                 Vector3 positionAroundPlayer7 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped7 = World.CreatePed("s_m_y_blackops_01", positionAroundPlayer7.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped7 == null) return;
                 ped7.LodDistance = 165;
 
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped7, 100);
                 ped7.RelationshipGroup = WM.banditsGroup;
-                int ped7Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped7Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped7Weapon == 1)
                 {
                     ped7.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -277,10 +284,11 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped8
                 Vector3 positionAroundPlayer8 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped8 = World.CreatePed("s_m_y_blackops_02", positionAroundPlayer8.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped8 == null) return;
                 ped8.LodDistance = 165;
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped8, 100);
                 ped8.RelationshipGroup = WM.banditsGroup;
-                int ped8Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped8Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped8Weapon == 1)
                 {
                     ped8.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -310,11 +318,12 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped9
                 Vector3 positionAroundPlayer9 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped9 = World.CreatePed("s_m_y_blackops_03", positionAroundPlayer9.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped9 == null) return;
                 ped9.LodDistance = 165;
 
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped9, 100);
                 ped9.RelationshipGroup = WM.banditsGroup;
-                int ped9Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped9Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped9Weapon == 1)
                 {
                     ped9.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -344,11 +353,12 @@ public class WM_spawn_bandits_soldiers3 : Script
                 //Spawn ped10
                 Vector3 positionAroundPlayer10 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 170.0f, 0.0f)));
                 ped10 = World.CreatePed("s_m_y_blackops_01", positionAroundPlayer10.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f));
+                if (ped10 == null) return;
                 ped10.LodDistance = 165;
 
                 Function.Call(Hash.SET_PED_DROPS_WEAPONS_WHEN_DEAD, ped10, 100);
                 ped10.RelationshipGroup = WM.banditsGroup;
-                int ped10Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int ped10Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (ped10Weapon == 1)
                 {
                     ped10.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
@@ -381,12 +391,14 @@ public class WM_spawn_bandits_soldiers3 : Script
         bool marked = false;
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }

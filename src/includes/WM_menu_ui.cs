@@ -116,7 +116,7 @@ public partial class WM_menu_ui : Script
                         {
                             foreach (var ped in allpeds)
                             {
-                                ped.Delete();
+                                if (ped != Game.Player.Character) ped.Delete();
                             }
                         }
 
@@ -125,7 +125,7 @@ public partial class WM_menu_ui : Script
                         {
                             foreach (var veh in allVehs)
                             {
-                                veh.Delete();
+                                if (veh != Game.Player.Character.CurrentVehicle) veh.Delete();
                             }
                         }
                     }
@@ -278,7 +278,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_9 = World.CreatePed("s_m_y_marine_03", spawnedNearVehicle.Position.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 15f)));
                         AddToSquad(ped_9);
                         ped_9.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder == 1)
                         {
                             ped_9.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -305,7 +305,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_10 = World.CreatePed("s_m_y_marine_03", spawnedNearVehicle.Position.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 15f)));
                         AddToSquad(ped_10);
                         ped_10.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder2 == 1)
                         {
                             ped_10.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -335,7 +335,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_11 = World.CreatePed("s_m_y_marine_03", spawnedNearVehicle.Position.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 15f)));
                         AddToSquad(ped_11);
                         ped_11.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder3 == 1)
                         {
                             ped_11.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -362,7 +362,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_12 = World.CreatePed("s_m_y_marine_03", spawnedNearVehicle.Position.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 15f)));
                         AddToSquad(ped_12);
                         ped_12.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder4 == 1)
                         {
                             ped_12.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -392,7 +392,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_13 = World.CreatePed("s_m_y_marine_03", spawnedNearVehicle.Position.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 15f)));
                         AddToSquad(ped_13);
                         ped_13.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder5 == 1)
                         {
                             ped_13.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -419,7 +419,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_14 = World.CreatePed("s_m_y_marine_03", spawnedNearVehicle.Position.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 15f)));
                         AddToSquad(ped_14);
                         ped_14.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder6 == 1)
                         {
                             ped_14.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -449,7 +449,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_15 = World.CreatePed("s_m_y_marine_03", spawnedNearVehicle.Position.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 15f)));
                         AddToSquad(ped_15);
                         ped_15.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder7 == 1)
                         {
                             ped_15.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -476,7 +476,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_16 = World.CreatePed("s_m_y_marine_03", spawnedNearVehicle.Position.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 15f)));
                         AddToSquad(ped_16);
                         ped_16.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder8 == 1)
                         {
                             ped_16.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -517,7 +517,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_17 = spawnedNearVehicle.CreatePedOnSeat(VehicleSeat.Driver, "s_m_y_marine_03");
                         AddToSquad(ped_17);
                         ped_17.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder9 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder9 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder9 == 1)
                         {
                             ped_17.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -544,7 +544,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_18 = spawnedNearVehicle.CreatePedOnSeat(VehicleSeat.Passenger, "s_m_y_marine_03");
                         AddToSquad(ped_18);
                         ped_18.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder10 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder10 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder10 == 1)
                         {
                             ped_18.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -574,7 +574,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_19 = spawnedNearVehicle.CreatePedOnSeat(VehicleSeat.LeftRear, "s_m_y_marine_03");
                         AddToSquad(ped_19);
                         ped_19.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder11 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder11 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder11 == 1)
                         {
                             ped_19.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -601,7 +601,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_20 = spawnedNearVehicle.CreatePedOnSeat(VehicleSeat.RightRear, "s_m_y_marine_03");
                         AddToSquad(ped_20);
                         ped_20.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder12 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder12 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder12 == 1)
                         {
                             ped_20.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -631,7 +631,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_21 = spawnedNearVehicle.CreatePedOnSeat(VehicleSeat.ExtraSeat1, "s_m_y_marine_03");
                         AddToSquad(ped_21);
                         ped_21.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder13 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder13 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder13 == 1)
                         {
                             ped_21.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -658,7 +658,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_22 = spawnedNearVehicle.CreatePedOnSeat(VehicleSeat.ExtraSeat2, "s_m_y_marine_03");
                         AddToSquad(ped_22);
                         ped_22.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder14 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder14 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder14 == 1)
                         {
                             ped_22.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -688,7 +688,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_23 = spawnedNearVehicle.CreatePedOnSeat(VehicleSeat.ExtraSeat3, "s_m_y_marine_03");
                         AddToSquad(ped_23);
                         ped_23.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder15 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder15 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder15 == 1)
                         {
                             ped_23.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -715,7 +715,7 @@ public partial class WM_menu_ui : Script
                         Ped ped_24 = spawnedNearVehicle.CreatePedOnSeat(VehicleSeat.ExtraSeat4, "s_m_y_marine_03");
                         AddToSquad(ped_24);
                         ped_24.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder16 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder16 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder16 == 1)
                         {
                             ped_24.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -748,7 +748,7 @@ public partial class WM_menu_ui : Script
                     Vehicle spawnedTransportVehicle = World.CreateVehicle(VehicleHash.Titan, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, -698, 0)));
                     spawnedTransportVehicle.LodDistance = 1000;
                     spawnedTransportVehicle.Heading = Game.Player.Character.Heading;
-                    spawnedTransportVehicle.Position = new Vector3(spawnedTransportVehicle.Position.X, spawnedTransportVehicle.Position.Y, spawnedTransportVehicle.HeightAboveGround + 125);
+                    spawnedTransportVehicle.Position = new Vector3(spawnedTransportVehicle.Position.X, spawnedTransportVehicle.Position.Y, spawnedTransportVehicle.Position.Z + 125);
 
                     if (selectedSquadMembersText >= 2)
                     {
@@ -756,7 +756,7 @@ public partial class WM_menu_ui : Script
                         AddToSquad(ped_25);
                         ped_25.LodDistance = 1000;
                         ped_25.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder17 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder17 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder17 == 1)
                         {
                             ped_25.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -786,7 +786,7 @@ public partial class WM_menu_ui : Script
                         AddToSquad(ped_26);
                         ped_26.LodDistance = 1000;
                         ped_26.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder18 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder18 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder18 == 1)
                         {
                             ped_26.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -818,7 +818,7 @@ public partial class WM_menu_ui : Script
                         AddToSquad(ped_27);
                         ped_27.LodDistance = 1000;
                         ped_27.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder19 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder19 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder19 == 1)
                         {
                             ped_27.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -848,7 +848,7 @@ public partial class WM_menu_ui : Script
                         AddToSquad(ped_28);
                         ped_28.LodDistance = 1000;
                         ped_28.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder20 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder20 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder20 == 1)
                         {
                             ped_28.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -881,7 +881,7 @@ public partial class WM_menu_ui : Script
                         AddToSquad(ped_29);
                         ped_29.LodDistance = 1000;
                         ped_29.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder21 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder21 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder21 == 1)
                         {
                             ped_29.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -911,7 +911,7 @@ public partial class WM_menu_ui : Script
                         AddToSquad(ped_30);
                         ped_30.LodDistance = 1000;
                         ped_30.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder22 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder22 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder22 == 1)
                         {
                             ped_30.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -944,7 +944,7 @@ public partial class WM_menu_ui : Script
                         AddToSquad(ped_31);
                         ped_31.LodDistance = 1000;
                         ped_31.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder23 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder23 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder23 == 1)
                         {
                             ped_31.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -974,7 +974,7 @@ public partial class WM_menu_ui : Script
                         AddToSquad(ped_32);
                         ped_32.LodDistance = 1000;
                         ped_32.RelationshipGroup = WM.armyGroup;
-                        int rndWeapMaleSolder24 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int rndWeapMaleSolder24 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (rndWeapMaleSolder24 == 1)
                         {
                             ped_32.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);

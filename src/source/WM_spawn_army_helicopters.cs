@@ -29,11 +29,11 @@ public class WM_spawn_army_helicopters : Script
                 helicopter1 = World.CreateVehicle(VehicleHash.Annihilator, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 285, 0)));
                 helicopter1.Heading = Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0, 360);
                 helicopter1.LodDistance = 280;
-                helicopter1.Driver.FiringPattern = FiringPattern.FullAuto;
                 helicopter1.Position = new Vector3(helicopter1.Position.X, helicopter1.Position.Y, World.GetGroundHeight(new Vector2(helicopter1.Position.X, helicopter1.Position.Y)) + 40);
                 var driver = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
                 driver.LodDistance = 165;
                 driver.SetIntoVehicle(helicopter1, VehicleSeat.Driver);
+                helicopter1.Driver.FiringPattern = FiringPattern.FullAuto;
                 driver.Weapons.Give(WeaponHash.PistolMk2, 200, true, true);
                 driver.MaxDrivingSpeed = 25;
                 driver.RelationshipGroup = WM.armyGroup;
@@ -75,11 +75,11 @@ public class WM_spawn_army_helicopters : Script
                 helicopter2 = World.CreateVehicle(VehicleHash.Annihilator, helicopter1.GetOffsetInWorldCoords(new Vector3(25, -25.0f, 0)));
                 helicopter2.Heading = helicopter1.Heading;
                 helicopter2.LodDistance = 280;
-                helicopter2.Driver.FiringPattern = FiringPattern.FullAuto;
                 helicopter2.Position = new Vector3(helicopter2.Position.X, helicopter2.Position.Y, Game.Player.Character.Position.Z + 40);
                 var driver = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
                 driver.LodDistance = 165;
                 driver.SetIntoVehicle(helicopter2, VehicleSeat.Driver);
+                helicopter2.Driver.FiringPattern = FiringPattern.FullAuto;
                 driver.Weapons.Give(WeaponHash.PistolMk2, 200, true, true);
                 driver.MaxDrivingSpeed = 25;
                 driver.RelationshipGroup = WM.armyGroup;
@@ -121,11 +121,11 @@ public class WM_spawn_army_helicopters : Script
                 helicopter3 = World.CreateVehicle(VehicleHash.Annihilator, helicopter1.GetOffsetInWorldCoords(new Vector3(-25, -50.0f, 0)));
                 helicopter3.Heading = helicopter1.Heading;
                 helicopter3.LodDistance = 280;
-                helicopter3.Driver.FiringPattern = FiringPattern.FullAuto;
                 helicopter3.Position = new Vector3(helicopter3.Position.X, helicopter3.Position.Y, Game.Player.Character.Position.Z + 40);
                 var driver = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
                 driver.LodDistance = 165;
                 driver.SetIntoVehicle(helicopter3, VehicleSeat.Driver);
+                helicopter3.Driver.FiringPattern = FiringPattern.FullAuto;
                 driver.Weapons.Give(WeaponHash.PistolMk2, 200, true, true);
                 driver.MaxDrivingSpeed = 25;
                 driver.RelationshipGroup = WM.armyGroup;
@@ -173,9 +173,10 @@ public class WM_spawn_army_helicopters : Script
 
         AddRealisticCrash(helicopter);
 
-        Tick += (o, k) =>
+        EventHandler fly = null;
+        Tick += fly = (o, k) =>
         {
-            if (helicopter != null && helicopter.Health >= 1 && helicopter.Driver.IsInCombat == false && scripted == true) //fly script
+            if (helicopter != null && helicopter.Health >= 1 && (helicopter.Driver == null || helicopter.Driver.IsInCombat == false) && scripted == true) //fly script
             {
                 if (helicopter.HeightAboveGround >= 15.0f && flyable)
                 {
@@ -211,6 +212,7 @@ public class WM_spawn_army_helicopters : Script
                     helicopter.Health = 0;
                     helicopter.BodyHealth = 0;
                     helicopter.EngineHealth = 0;
+                    Tick -= fly;
                 }
                 if (helicopter != null && helicopter.Driver != null && helicopter.Driver.IsInCombat == true)
                 {
@@ -224,13 +226,15 @@ public class WM_spawn_army_helicopters : Script
     private void ChangeLodDistanceAfterTime(Vehicle vehicle)
     {
         long timer = Game.GameTime + 2000;
-        Tick += (o, k) =>
+        EventHandler lod = null;
+        Tick += lod = (o, k) =>
         {
             if (vehicle != null)
             {
                 if (timer < Game.GameTime)
                 {
                     vehicle.LodDistance = 600;
+                    Tick -= lod;
                 }
             }
         };
@@ -242,12 +246,14 @@ public class WM_spawn_army_helicopters : Script
         bool marked = false;
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (marked == false && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }
@@ -263,7 +269,8 @@ public class WM_spawn_army_helicopters : Script
         bool isCrashed = false;
         if (vehicle != null && WM_menu_ui.realisticHelicoptersAndPlanesCrash == true)
         {
-            Tick += (o, k) =>
+            EventHandler crash = null;
+            Tick += crash = (o, k) =>
             {
                 if (vehicle.Health <= 0 && vehicle.HeightAboveGround <= 2.0f && isCrashed == false && vehicle.IsInWater == false)
                 {
@@ -280,6 +287,7 @@ public class WM_spawn_army_helicopters : Script
                     World.AddExplosion(vehicle.Position, ExplosionType.SmokeG, 5, 2, true, false);
                     vehicle.FreezePosition = true;
                     isCrashed = true;
+                    Tick -= crash;
                 }
             };
         }

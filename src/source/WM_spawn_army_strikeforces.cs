@@ -23,7 +23,7 @@ public class WM_spawn_army_strikeforces : Script
             WM_chances.totalSpawnedArmyEntity++;
             WM_chances.chanceArmyStrikeforces = 0;
 
-            int howMuchPlanesSpawn = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
+            int howMuchPlanesSpawn = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 4);
             if (howMuchPlanesSpawn >= 1)
             {
                 plane1 = World.CreateVehicle(VehicleHash.Strikeforce, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 285, 0)));
@@ -121,11 +121,12 @@ public class WM_spawn_army_strikeforces : Script
 
         AddRealisticCrash(plane);
 
-        Tick += (o, k) =>
+        EventHandler fly = null;
+        Tick += fly = (o, k) =>
         {
             if (plane != null && plane.Health >= 1) //fly script
             {
-                if ((plane.HeightAboveGround >= 15.0f && flyable) && plane.Driver.IsInCombat == false && scripted == true)
+                if ((plane.HeightAboveGround >= 15.0f && flyable) && (plane.Driver == null || plane.Driver.IsInCombat == false) && scripted == true)
                 {
                     if (timer < Game.GameTime)
                     {
@@ -159,13 +160,14 @@ public class WM_spawn_army_strikeforces : Script
                     plane.Health = 0;
                     plane.BodyHealth = 0;
                     plane.EngineHealth = 0;
+                    Tick -= fly;
                 }
                 if (plane != null && plane.Driver != null && plane.Driver.IsInCombat == true)
                 {
                     headingPlane = plane.Heading;
                     scripted = false;
                 }
-                if (plane.Driver.IsInAir && !usingParachute)
+                if (plane.Driver != null && plane.Driver.IsInAir && !usingParachute)
                 {
                     plane.Driver.Weapons.Give(WeaponHash.Parachute, 10, true, true);
                     plane.Driver.Task.UseParachute();
@@ -178,13 +180,15 @@ public class WM_spawn_army_strikeforces : Script
     private void ChangeLodDistanceAfterTime(Vehicle vehicle)
     {
         long timer = Game.GameTime + 2000;
-        Tick += (o, k) =>
+        EventHandler lod = null;
+        Tick += lod = (o, k) =>
         {
             if (vehicle != null)
             {
                 if (timer < Game.GameTime)
                 {
                     vehicle.LodDistance = 600;
+                    Tick -= lod;
                 }
             }
         };
@@ -196,12 +200,14 @@ public class WM_spawn_army_strikeforces : Script
         bool marked = false;
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (marked == false && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }
@@ -217,7 +223,8 @@ public class WM_spawn_army_strikeforces : Script
         bool isCrashed = false;
         if (vehicle != null && WM_menu_ui.realisticHelicoptersAndPlanesCrash == true)
         {
-            Tick += (o, k) =>
+            EventHandler crash = null;
+            Tick += crash = (o, k) =>
             {
                 if (vehicle.Health <= 0 && vehicle.HeightAboveGround <= 2.0f && isCrashed == false)
                 {
@@ -233,6 +240,7 @@ public class WM_spawn_army_strikeforces : Script
                     World.AddExplosion(vehicle.Position, ExplosionType.Plane, 3.0f, 1);
                     vehicle.FreezePosition = true;
                     isCrashed = true;
+                    Tick -= crash;
                 }
             };
         }

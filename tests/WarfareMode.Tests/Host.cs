@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GTA;
 using GTA.Native;
@@ -53,5 +54,7 @@ sealed class Host
     public void Wait(int ms) => Domain.Wait(ms);
     public IEnumerable<string> Screen => UI.Drawn.Where(d => d.StartsWith("text ")).Select(d => d.Substring(5));
     public static Vehicle[] Vehicles(VehicleHash model) => World.GetAllVehicles().Where(v => (VehicleHash)v.Model.Hash == model).ToArray();
+    /// <summary>The handlers on the script's Tick: its own and those its helpers added and have not removed.</summary>
+    public static int Handlers(Script script) => ((Delegate)typeof(Script).GetField("Tick", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script)).GetInvocationList().Length;
     public void NoException() => Assert.DoesNotContain(Printed, line => line.Contains("exception"));
 }

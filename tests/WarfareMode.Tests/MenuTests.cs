@@ -52,12 +52,15 @@ public class MenuTests
         WM_menu_ui.playingTimeHours = WM_menu_ui.playingTimeMinutes = 0;
         Ped bystander = World.CreatePed("a_m_y_hipster_01", new Vector3(5f, 5f, 0f));
         Vehicle parked = World.CreateVehicle(VehicleHash.Felon, new Vector3(9f, 9f, 0f));
+        Vehicle own = World.CreateVehicle(VehicleHash.Granger, Vector3.Zero);
+        Game.Player.Character.SetIntoVehicle(own, VehicleSeat.Driver);
         Game.Player.WantedLevel = 3;
 
         host.Press(Keys.F6, Keys.Enter, Keys.Enter);
         Assert.True(WM.modEnabled);
         Assert.False(bystander.Exists() || parked.Exists());
         Assert.True(Game.Player.Character.Exists());
+        Assert.Equal(own, Game.Player.Character.CurrentVehicle);
         Assert.Equal(0, Game.Player.WantedLevel);
         Assert.Equal(0, Game.MaxWantedLevel);
         Assert.Contains(Function.Calls, c => c == "SET_CREATE_RANDOM_COPS False");
@@ -82,6 +85,7 @@ public class MenuTests
     public void RandomScenarioNeedsTheModeOnAndMatchmakingNeedsItOff()
     {
         Host host = new Host();
+        int handlers = Host.Handlers(host.Domain.Get("WM_menu_ui"));
         host.Press(Keys.F6, Keys.Enter, Keys.Up, Keys.Enter);
         Assert.Contains("YOU CAN BECOME AS RANDOM SCENARIO ONLY IF WARFARE MODE ENABLED", host.Screen);
         Assert.False(WM.becomeInRandomScenario);
@@ -89,6 +93,7 @@ public class MenuTests
         Assert.Empty(World.GetAllVehicles());
         host.Wait(3000);
         Assert.DoesNotContain("WARNING", host.Screen);
+        Assert.Equal(handlers, Host.Handlers(host.Domain.Get("WM_menu_ui")));
 
         WM.modEnabled = true;
         host.Press(Keys.Up, Keys.Up, Keys.Enter);

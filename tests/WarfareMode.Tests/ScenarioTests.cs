@@ -41,4 +41,21 @@ public class ScenarioTests
         Assert.Equal(WM.armyGroup, helicopter.Driver.RelationshipGroup);
         host.NoException();
     }
+
+    [Fact]
+    public void ScenarioSelectorItem8GivesThePlayerRagdollBackOnceTheTitanHasFlownOff()
+    {
+        Host host = new Host();
+        WM.modEnabled = true;
+        host.Press(Keys.B, Keys.Down, Keys.Down, Keys.Down, Keys.Enter, Keys.Enter);
+        host.Press(Keys.Down, Keys.Down, Keys.Down, Keys.Down, Keys.Down, Keys.Down, Keys.Down, Keys.Enter);
+        Ped player = Game.Player.Character;
+        Vehicle titan = Host.Vehicles(VehicleHash.Titan).Single();
+        Assert.False(player.CanRagdoll);
+
+        host.Wait(10000);
+        Assert.True(player.Position.DistanceTo(titan.Position) > 10f);
+        Assert.True(player.CanRagdoll);
+        host.NoException();
+    }
 }

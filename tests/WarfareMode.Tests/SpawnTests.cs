@@ -16,6 +16,92 @@ public class SpawnTests
 
     static Ped[] Armed(int group) => World.GetAllPeds().Where(p => p.RelationshipGroup == group && p.Weapons.Current.Hash != WeaponHash.Unarmed).ToArray();
 
+    /// <summary>The mode on, and no rolls of WM_chances's own: only the chances a test sets spawn.</summary>
+    static Host Quiet()
+    {
+        Host host = new Host();
+        SetAllChances(0);
+        WM.modEnabled = true;
+        WM_chances.timerUpdate = Game.GameTime + 10000000;
+        return host;
+    }
+
+    /// <summary>A wave a frame from the spawner of that chance; the vehicles each wave brought.</summary>
+    static int[] Waves(Host host, string chance, int threshold, int waves)
+    {
+        int[] vehicles = new int[waves];
+        for (int i = 0; i < waves; i++)
+        {
+            int before = World.GetAllVehicles().Length;
+            typeof(WM_chances).GetField(chance).SetValue(null, threshold);
+            host.Wait(20);
+            vehicles[i] = World.GetAllVehicles().Length - before;
+        }
+        return vehicles;
+    }
+
+    [Theory]
+    [InlineData("chanceArmySoldiers", 50)]
+    [InlineData("chanceArmySoldiers2", 50)]
+    [InlineData("chanceArmyJeeps", 50)]
+    [InlineData("chanceArmyJeeps2", 50)]
+    [InlineData("chanceArmyBarracks2", 70)]
+    [InlineData("chanceArmyConvoyJeeps", 70)]
+    [InlineData("chanceBanditsSoldiers", 50)]
+    [InlineData("chanceBanditsSoldiers2", 50)]
+    [InlineData("chanceBanditsSoldiers3", 50)]
+    [InlineData("chanceBanditsJeeps", 50)]
+    [InlineData("chanceBanditsJeeps2", 50)]
+    [InlineData("chanceBanditsJeeps3", 50)]
+    [InlineData("chanceBanditsTechnicals", 65)]
+    [InlineData("chanceBanditsTechnicals2", 65)]
+    [InlineData("chanceBanditsBlockposts", 70)]
+    public void ASpawnersWeaponRollsHandOutTheirFifthWeaponToo(string chance, int threshold)
+    {
+        Host host = Quiet();
+        Waves(host, chance, threshold, 40);
+        Assert.Contains(World.GetAllPeds(), p => p.Weapons.HasWeapon(WeaponHash.AssaultShotgun));
+        host.NoException();
+    }
+
+    [Theory]
+    [InlineData("chanceArmyLazers", 75, 3)]
+    [InlineData("chanceArmyLazers2", 75, 3)]
+    [InlineData("chanceArmyStrikeforces", 90, 3)]
+    [InlineData("chanceArmyStrikeforces2", 90, 3)]
+    [InlineData("chanceBanditsJeeps", 50, 2)]
+    [InlineData("chanceBanditsJeeps2", 50, 2)]
+    [InlineData("chanceBanditsJeeps3", 50, 2)]
+    public void AWaveCanBringAsManyVehiclesAsItsCountRolls(string chance, int threshold, int most)
+    {
+        Host host = Quiet();
+        Assert.Equal(most, Waves(host, chance, threshold, 30).Max());
+    }
+
+    [Theory]
+    [InlineData("WM_spawn_army_soldiers", "chanceArmySoldiers", 50)]
+    [InlineData("WM_spawn_army_helicopters", "chanceArmyHelicopters", 80)]
+    [InlineData("WM_spawn_army_strikeforces", "chanceArmyStrikeforces", 90)]
+    public void AWavesHandlersGoOnceMarkedAndDown(string script, string chance, int threshold)
+    {
+        Host host = Quiet();
+        Script spawner = host.Domain.Get(script);
+        int before = Host.Handlers(spawner);
+        Waves(host, chance, threshold, 1);
+        Assert.True(Host.Handlers(spawner) > before);
+        host.Wait(5000);
+        // shot down: damaged, on the ground
+        foreach (Vehicle v in World.GetAllVehicles())
+        {
+            v.Health = 500;
+            v.Position = new Vector3(v.Position.X, v.Position.Y, 0f);
+        }
+        host.Wait(1000);
+        Assert.Equal(before, Host.Handlers(spawner));
+        Assert.All(World.GetAllVehicles(), v => Assert.True(v.FreezePosition));
+        host.NoException();
+    }
+
     [Fact]
     public void BothSidesSpawnWhileTheModeIsOn()
     {

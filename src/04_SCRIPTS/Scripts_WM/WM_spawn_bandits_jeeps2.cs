@@ -27,10 +27,10 @@ public class WM_spawn_bandits_jeeps2 : Script
 				WM_chances.chanceBanditsJeeps2 = 0;
 				
 				// to randomize a quantitative of jeeps spawn
-				int jeepCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 2);
+				int jeepCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
 				if (jeepCount >= 1) { // SPAWN FIRST JEEP + BANDITS
 					if (GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)))) <= 50) {
-						int randomJeepShape = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 11);
+						int randomJeepShape = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 12);
 						if (randomJeepShape == 1) {
 							jeep1 = World.CreateVehicle(VehicleHash.Patriot, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
 							jeep1.PlaceOnNextStreet();
@@ -83,7 +83,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 						ped1.LodDistance = 165;
 						ped1.SetIntoVehicle(jeep1, VehicleSeat.Driver);
 						ped1.RelationshipGroup = WM.banditsGroup;
-						int randomBanditWeapon1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomBanditWeapon1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomBanditWeapon1 == 1) {
 							ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
 						} else if (randomBanditWeapon1 == 2) {
@@ -105,7 +105,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 						ped2.LodDistance = 165;
 						ped2.SetIntoVehicle(jeep1, VehicleSeat.Passenger);
 						ped2.RelationshipGroup = WM.banditsGroup;
-						int randomBanditWeapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomBanditWeapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomBanditWeapon2 == 1) {
 							ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
 						} else if (randomBanditWeapon2 == 2) {
@@ -124,7 +124,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 						ped3.LodDistance = 165;
 						ped3.SetIntoVehicle(jeep1, VehicleSeat.LeftRear);
 						ped3.RelationshipGroup = WM.banditsGroup;
-						int randomBanditWeapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomBanditWeapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomBanditWeapon3 == 1) {
 							ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
 						} else if (randomBanditWeapon3 == 2) {
@@ -144,7 +144,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 						ped4.LodDistance = 165;
 						ped4.SetIntoVehicle(jeep1, VehicleSeat.RightRear);
 						ped4.RelationshipGroup = WM.banditsGroup;
-						int randomBanditWeapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomBanditWeapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomBanditWeapon4 == 1) {
 							ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
 						} else if (randomBanditWeapon4 == 2) {
@@ -169,7 +169,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 				
 				if (jeepCount >= 2) { // SPAWN SECOND JEEP + BANDITS
 					if (GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)))) <= 50) {
-						int randomJeepShape = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomJeepShape = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomJeepShape == 1) {
 							jeep2 = World.CreateVehicle(VehicleHash.Patriot, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
 							jeep2.PlaceOnNextStreet();
@@ -198,7 +198,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 						ped5.LodDistance = 165;
 						ped5.SetIntoVehicle(jeep2, VehicleSeat.Driver);
 						ped5.RelationshipGroup = WM.banditsGroup;
-						int randomBanditWeapon5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomBanditWeapon5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomBanditWeapon5 == 1) {
 							ped5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
 						} else if (randomBanditWeapon5 == 2) {
@@ -220,7 +220,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 						ped6.LodDistance = 165;
 						ped6.SetIntoVehicle(jeep2, VehicleSeat.Passenger);
 						ped6.RelationshipGroup = WM.banditsGroup;
-						int randomBanditWeapon6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomBanditWeapon6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomBanditWeapon6 == 1) {
 							ped6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
 						} else if (randomBanditWeapon6 == 2) {
@@ -239,7 +239,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 						ped7.LodDistance = 165;
 						ped7.SetIntoVehicle(jeep2, VehicleSeat.LeftRear);
 						ped7.RelationshipGroup = WM.banditsGroup;
-						int randomBanditWeapon7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomBanditWeapon7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomBanditWeapon7 == 1) {
 							ped7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
 						} else if (randomBanditWeapon7 == 2) {
@@ -259,7 +259,7 @@ public class WM_spawn_bandits_jeeps2 : Script
 						ped8.LodDistance = 165;
 						ped8.SetIntoVehicle(jeep2, VehicleSeat.RightRear);
 						ped8.RelationshipGroup = WM.banditsGroup;
-						int randomBanditWeapon8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+						int randomBanditWeapon8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 						if (randomBanditWeapon8 == 1) {
 							ped8.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
 						} else if (randomBanditWeapon8 == 2) {
@@ -287,10 +287,12 @@ public class WM_spawn_bandits_jeeps2 : Script
     {
         long timer = Game.GameTime + 2000;
 		
-		Tick += (o, k) =>
+		EventHandler lod = null;
+		Tick += lod = (o, k) =>
 		{
 			if (vehicle != null && timer < Game.GameTime) { 
 				vehicle.LodDistance = 750;
+				Tick -= lod;
 			}
 		};
     }
@@ -301,12 +303,14 @@ public class WM_spawn_bandits_jeeps2 : Script
 		
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
 					marked = true;
+					Tick -= mark;
                 }
             };
         }

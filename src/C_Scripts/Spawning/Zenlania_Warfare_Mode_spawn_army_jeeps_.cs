@@ -49,7 +49,7 @@ public class WM_spawn_army_jeeps : Script
                         ped1.SetIntoVehicle(jeep1, VehicleSeat.Driver);
                         ped1.RelationshipGroup = WM.armyGroup;
 
-                        int weapon1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon1 == 1)
                         {
                             ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -82,7 +82,7 @@ public class WM_spawn_army_jeeps : Script
                         ped2.SetIntoVehicle(jeep1, VehicleSeat.Passenger);
                         ped2.RelationshipGroup = WM.armyGroup;
 
-                        int weapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon2 == 1)
                         {
                             ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -113,7 +113,7 @@ public class WM_spawn_army_jeeps : Script
                         ped3.SetIntoVehicle(jeep1, VehicleSeat.LeftRear);
                         ped3.RelationshipGroup = WM.armyGroup;
 
-                        int weapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon3 == 1)
                         {
                             ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -144,7 +144,7 @@ public class WM_spawn_army_jeeps : Script
                         ped4.SetIntoVehicle(jeep1, VehicleSeat.RightRear);
                         ped4.RelationshipGroup = WM.armyGroup;
 
-                        int weapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon4 == 1)
                         {
                             ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -182,11 +182,13 @@ public class WM_spawn_army_jeeps : Script
     private void ChangeLodDistanceAfterTime(Vehicle vehicle)
     {
         long timer = Game.GameTime + 2000;
-        Tick += (o, k) =>
+        EventHandler lod = null;
+        Tick += lod = (o, k) =>
         {
             if (vehicle != null && timer < Game.GameTime)
             {
                 vehicle.LodDistance = 750;
+                Tick -= lod;
             }
         };
     }
@@ -198,12 +200,14 @@ public class WM_spawn_army_jeeps : Script
 
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }

@@ -42,7 +42,7 @@ public class WM_spawn_army_trucks2 : Script
                         ped2.SetIntoVehicle(truck1, VehicleSeat.Driver);
                         ped2.RelationshipGroup = WM.armyGroup;
 
-                        int weapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon2 == 1)
                         {
                             ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -75,7 +75,7 @@ public class WM_spawn_army_trucks2 : Script
                         ped3.SetIntoVehicle(truck1, VehicleSeat.Passenger);
                         ped3.RelationshipGroup = WM.armyGroup;
 
-                        int weapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon3 == 1)
                         {
                             ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -104,7 +104,7 @@ public class WM_spawn_army_trucks2 : Script
                         ped4.LodDistance = 165;
                         ped4.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat1);
                         ped4.RelationshipGroup = WM.armyGroup;
-                        int weapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon4 == 1)
                         {
                             ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -134,7 +134,7 @@ public class WM_spawn_army_trucks2 : Script
                         ped5.LodDistance = 165;
                         ped5.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat2);
                         ped5.RelationshipGroup = WM.armyGroup;
-                        int weapon5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon5 == 1)
                         {
                             ped5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -164,7 +164,7 @@ public class WM_spawn_army_trucks2 : Script
                         ped6.LodDistance = 165;
                         ped6.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat3);
                         ped6.RelationshipGroup = WM.armyGroup;
-                        int weapon6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon6 == 1)
                         {
                             ped6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -194,7 +194,7 @@ public class WM_spawn_army_trucks2 : Script
                         ped7.LodDistance = 165;
                         ped7.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat4);
                         ped7.RelationshipGroup = WM.armyGroup;
-                        int weapon7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                        int weapon7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                         if (weapon7 == 1)
                         {
                             ped7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -232,11 +232,13 @@ public class WM_spawn_army_trucks2 : Script
     private void ChangeLodDistanceAfterTime(Vehicle vehicle)
     {
         long timer = Game.GameTime + 2000;
-        Tick += (o, k) =>
+        EventHandler lod = null;
+        Tick += lod = (o, k) =>
         {
             if (vehicle != null && timer < Game.GameTime)
             {
                 vehicle.LodDistance = 750;
+                Tick -= lod;
             }
         };
     }
@@ -248,12 +250,14 @@ public class WM_spawn_army_trucks2 : Script
 
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }

@@ -168,9 +168,10 @@ public class WM_spawn_bandits_helicopters2 : Script
             float heading = helicopter.Heading;
             bool flyable = true, scripted = true;
             AddRealisticCrash(helicopter);
-            Tick += delegate
+            EventHandler fly = null;
+            Tick += fly = delegate
                 {
-                if (helicopter != null && helicopter.Health >= 1 && !helicopter.Driver.IsInCombat && scripted)
+                if (helicopter != null && helicopter.Health >= 1 && (helicopter.Driver == null || !helicopter.Driver.IsInCombat) && scripted)
                     {
                     if (helicopter.HeightAboveGround >= 15 && flyable == true)
                         {
@@ -207,6 +208,7 @@ public class WM_spawn_bandits_helicopters2 : Script
                         helicopter.Health = 0;
                         helicopter.BodyHealth = 0;
                         helicopter.EngineHealth = 0;
+                        Tick -= fly;
                         }
                     if (helicopter != null && helicopter.Driver != null && helicopter.Driver.IsInCombat == true)
                         {
@@ -219,11 +221,13 @@ public class WM_spawn_bandits_helicopters2 : Script
         private void ChangeLodDistanceAfterTime(Vehicle vehicle)
             {
             long timer = Game.GameTime + 2000;
-            Tick += delegate
+            EventHandler lod = null;
+            Tick += lod = delegate
                 {
                 if (vehicle != null && timer < Game.GameTime)
                     {
                     vehicle.LodDistance = 600;
+                    Tick -= lod;
                     }
                 };
             }
@@ -233,12 +237,14 @@ public class WM_spawn_bandits_helicopters2 : Script
             bool marked = false;
             if (entity != null)
                 {
-                Tick += delegate
+                EventHandler mark = null;
+                Tick += mark = delegate
                     {
                     if (marked == false && Game.GameTime >= timer)
                         {
                         entity.MarkAsNoLongerNeeded();
                         marked = true;
+                        Tick -= mark;
                         }
                     };
                 }
@@ -252,7 +258,8 @@ public class WM_spawn_bandits_helicopters2 : Script
             bool isCrashed = false;
             if (vehicle != null && WM_menu_ui.realisticHelicoptersAndPlanesCrash)
                 {
-                Tick += delegate
+                EventHandler crash = null;
+                Tick += crash = delegate
                     {
                     if (vehicle.Health <= 0 && vehicle.HeightAboveGround <= 2 && isCrashed == false)
                         {
@@ -268,6 +275,7 @@ public class WM_spawn_bandits_helicopters2 : Script
                         World.AddExplosion(vehicle.Position, ExplosionType.Plane, 3, 1);
                         vehicle.FreezePosition = true;
                         isCrashed = true;
+                        Tick -= crash;
                         }
                     };
                 }

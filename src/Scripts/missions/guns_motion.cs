@@ -32,7 +32,7 @@ public class WM_spawn_bandits_blockposts : Script
                 ped1.LodDistance = 165; //should be 165m
                 ped1.Task.GuardCurrentPosition();
                 ped1.RelationshipGroup = WM.banditsGroup;
-                int randomWep1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWep1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWep1 == 1) ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (randomWep1 == 2) ped1.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                 else if (randomWep1 == 3) ped1.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
@@ -50,7 +50,7 @@ public class WM_spawn_bandits_blockposts : Script
                 ped2.LodDistance = 165; //should be 165m
                 ped2.Task.GuardCurrentPosition();
                 ped2.RelationshipGroup = WM.banditsGroup;
-                int randomWep2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWep2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWep2 == 1) ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (randomWep2 == 2) ped2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                 else if (randomWep2 == 3) ped2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
@@ -68,7 +68,7 @@ public class WM_spawn_bandits_blockposts : Script
                 ped3.LodDistance = 165;
                 ped3.Task.GuardCurrentPosition();
                 ped3.RelationshipGroup = WM.banditsGroup;
-                int randomWep3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWep3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWep3 == 1) ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (randomWep3 == 2) ped3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                 else if (randomWep3 == 3) ped3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
@@ -86,7 +86,7 @@ public class WM_spawn_bandits_blockposts : Script
                 ped4.LodDistance = 165; //should be 165m
                 ped4.Task.GuardCurrentPosition();
                 ped4.RelationshipGroup = WM.banditsGroup;
-                int randomWep4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWep4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWep4 == 1) ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (randomWep4 == 2) ped4.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                 else if (randomWep4 == 3) ped4.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
@@ -104,7 +104,7 @@ public class WM_spawn_bandits_blockposts : Script
                 ped5.LodDistance = 165; //should be 165m
                 ped5.Task.GuardCurrentPosition();
                 ped5.RelationshipGroup = WM.banditsGroup;
-                int randomWep5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWep5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWep5 == 1) ped5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (randomWep5 == 2) ped5.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                 else if (randomWep5 == 3) ped5.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
@@ -122,7 +122,7 @@ public class WM_spawn_bandits_blockposts : Script
                 ped6.LodDistance = 165;
                 ped6.Task.GuardCurrentPosition();
                 ped6.RelationshipGroup = WM.banditsGroup;
-                int randomWep6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int randomWep6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWep6 == 1) ped6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (randomWep6 == 2) ped6.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                 else if (randomWep6 == 3) ped6.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
@@ -145,12 +145,14 @@ public class WM_spawn_bandits_blockposts : Script
         bool marked = false;
         if (entity != null)
         {
-            this.Tick += (o, k) =>
+            EventHandler mark = null;
+            this.Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    this.Tick -= mark;
                 }
             };
         }

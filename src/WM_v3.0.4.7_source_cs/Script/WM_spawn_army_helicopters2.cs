@@ -181,9 +181,10 @@ public class WM_spawn_army_helicopters2 : Script
         bool flyable = true;
         bool scripted = true;
         AddRealisticCrash(helicopter);
-        Tick += (o, k) =>
+        EventHandler fly = null;
+        Tick += fly = (o, k) =>
         {
-            if (helicopter != null && helicopter.Health >= 1 && !helicopter.Driver.IsInCombat && scripted)
+            if (helicopter != null && helicopter.Health >= 1 && (helicopter.Driver == null || !helicopter.Driver.IsInCombat) && scripted)
             {
                 if (helicopter.HeightAboveGround >= 15f && flyable)
                 {
@@ -225,6 +226,7 @@ public class WM_spawn_army_helicopters2 : Script
                     helicopter.Health = 0;
                     helicopter.BodyHealth = 0;
                     helicopter.EngineHealth = 0;
+                    Tick -= fly;
                 }
 
                 if (helicopter != null && helicopter.Driver != null && helicopter.Driver.IsInCombat)
@@ -239,11 +241,13 @@ public class WM_spawn_army_helicopters2 : Script
     private void ChangeLodDistanceAfterTime(Vehicle vehicle)
     {
         long timer = Game.GameTime + 2000;
-        this.Tick += (o, k) =>
+        EventHandler lod = null;
+        this.Tick += lod = (o, k) =>
         {
             if (vehicle != null && timer < Game.GameTime)
             {
                 vehicle.LodDistance = 600;
+                this.Tick -= lod;
             }
 
         };
@@ -255,7 +259,8 @@ public class WM_spawn_army_helicopters2 : Script
         bool marked = false;
         if (entity != null)
         {
-            this.Tick += (o, k) =>
+            EventHandler mark = null;
+            this.Tick += mark = (o, k) =>
             {
                 if (!marked)
                 {
@@ -263,6 +268,7 @@ public class WM_spawn_army_helicopters2 : Script
                     {
                         entity.MarkAsNoLongerNeeded();
                         marked = true;
+                        this.Tick -= mark;
                     }
                 }
             };
@@ -282,7 +288,8 @@ public class WM_spawn_army_helicopters2 : Script
 
         if (vehicle != null && WM_menu_ui.realisticHelicoptersAndPlanesCrash)
         {
-            Tick += (o, k) =>
+            EventHandler crash = null;
+            Tick += crash = (o, k) =>
             {
                 if (vehicle.Health <= 0 && vehicle.HeightAboveGround <= 2f && !isCrashed)
                 {
@@ -299,6 +306,7 @@ public class WM_spawn_army_helicopters2 : Script
                     vehicle.FreezePosition = true;
 
                     isCrashed = true;
+                    Tick -= crash;
                 }
             };
         }

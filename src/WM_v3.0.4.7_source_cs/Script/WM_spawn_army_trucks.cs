@@ -223,11 +223,13 @@ public class WM_spawn_army_trucks : Script
     private void ChangeLodDistanceAfterTime(Vehicle vehicle)
     {
         long timer = Game.GameTime + 2000;
-        this.Tick += (o, k) =>
+        EventHandler lod = null;
+        this.Tick += lod = (o, k) =>
         {
             if (vehicle != null && timer < Game.GameTime)
             {
                 vehicle.LodDistance = 750;
+                this.Tick -= lod;
             }
 
         };
@@ -239,7 +241,8 @@ public class WM_spawn_army_trucks : Script
         bool marked = false;
         if (entity != null)
         {
-            this.Tick += (o, k) =>
+            EventHandler mark = null;
+            this.Tick += mark = (o, k) =>
             {
                 if (!marked)
                 {
@@ -247,6 +250,7 @@ public class WM_spawn_army_trucks : Script
                     {
                         entity.MarkAsNoLongerNeeded();
                         marked = true;
+                        this.Tick -= mark;
                     }
                 }
             };

@@ -43,7 +43,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 			WM_chances.totalSpawnedBanditsEntity++;
 			WM_chances.chanceBanditsJeeps3 = 0;
 			
-			int StockLinksBJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 2);
+			int StockLinksBJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
 			if( StockLinksBJ >= 1 )
 			{
 				Vector3 spawnLocation = GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f));
@@ -51,7 +51,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 				
 				if( playerDist <= 50f )
 				{
-					int Jeep1Type = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int Jeep1Type = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 	
 					if( Jeep1Type == 1 )
 					{
@@ -127,7 +127,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped1.SetIntoVehicle(jeep1, GTA.VehicleSeat.Driver);
 					ped1.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun1BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int GiveGun1BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					if(GiveGun1BJ == 1){ ped1.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
 					else if(GiveGun1BJ == 2){ ped1.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
 					else if(GiveGun1BJ == 3){ ped1.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
@@ -146,7 +146,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped2.SetIntoVehicle(jeep1, GTA.VehicleSeat.Passenger);
 					ped2.RelationshipGroup = WM.banditsGroup;
 
-					int GiveGun2BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int GiveGun2BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					if(GiveGun2BJ == 1){ ped2.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
 					else if(GiveGun2BJ == 2){ ped2.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
 					else if(GiveGun2BJ == 3){ ped2.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
@@ -163,7 +163,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped3.SetIntoVehicle(jeep1, GTA.VehicleSeat.LeftRear);
 					ped3.RelationshipGroup = WM.banditsGroup;
 
-					int GiveGun3BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int GiveGun3BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					if(GiveGun3BJ == 1){ ped3.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
 					else if(GiveGun3BJ == 2){ ped3.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
 					else if(GiveGun3BJ == 3){ ped3.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
@@ -180,7 +180,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped4.SetIntoVehicle(jeep1, GTA.VehicleSeat.RightRear);
 					ped4.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun4BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int GiveGun4BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					if(GiveGun4BJ == 1){ ped4.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
 					else if(GiveGun4BJ == 2){ ped4.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
 					else if(GiveGun4BJ == 3){ ped4.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
@@ -204,7 +204,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 				
 				if( playerDist <= 50f )
 				{
-					int Jeep2Type = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int Jeep2Type = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					
 					if( Jeep2Type == 1 )
 					{
@@ -244,7 +244,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped5.SetIntoVehicle(jeep2, GTA.VehicleSeat.Driver);
 					ped5.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun5BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int GiveGun5BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					if(GiveGun5BJ == 1){ ped5.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
 					else if(GiveGun5BJ == 2){ ped5.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
 					else if(GiveGun5BJ == 3){ ped5.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
@@ -263,7 +263,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped6.SetIntoVehicle(jeep2, GTA.VehicleSeat.Passenger);
 					ped6.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun6BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int GiveGun6BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					if(GiveGun6BJ == 1){ ped6.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
 					else if(GiveGun6BJ == 2){ ped6.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
 					else if(GiveGun6BJ == 3){ ped6.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
@@ -280,7 +280,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped7.SetIntoVehicle(jeep2, GTA.VehicleSeat.LeftRear);
 					ped7.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun7BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int GiveGun7BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					if(GiveGun7BJ == 1){ ped7.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
 					else if(GiveGun7BJ == 2){ ped7.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
 					else if(GiveGun7BJ == 3){ ped7.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
@@ -297,7 +297,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped8.SetIntoVehicle(jeep2, GTA.VehicleSeat.RightRear);
 					ped8.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun8BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+					int GiveGun8BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 					if(GiveGun8BJ == 1){ ped8.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
 					else if(GiveGun8BJ == 2){ ped8.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
 					else if(GiveGun8BJ == 3){ ped8.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
@@ -320,11 +320,13 @@ public class WM_spawn_bandits_jeeps3 : Script
 	{
 		
 		long timer = Game.GameTime + 2000;
-		Tick += (object o, EventArgs k) =>
+		EventHandler lod = null;
+		Tick += lod = (object o, EventArgs k) =>
 		{
 			if ( (vehicle != null) && ( timer < Game.GameTime ) ) 
 			{
 				vehicle.LodDistance = 750;	
+				Tick -= lod;
 			}
 		};
 	}
@@ -337,12 +339,14 @@ public class WM_spawn_bandits_jeeps3 : Script
 		
 		if (entity != null)
 		{
-			Tick += (object o, EventArgs k) =>
+			EventHandler mark = null;
+			Tick += mark = (object o, EventArgs k) =>
 			{
 				if ( !marked && ( timer <= Game.GameTime ) )
 				{
 					entity.MarkAsNoLongerNeeded();	
 					marked = true; 	
+					Tick -= mark;
 				}
 			};
 		}

@@ -29,11 +29,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier1 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped1 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier1.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped1 == null) return;
                 ped1.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped1, 100);
                 ped1.RelationshipGroup = WM.armyGroup;
 
-                int weapon1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon1 == 1)
                     ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon1 == 2)
@@ -55,11 +56,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier2 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped2 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier2.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped2 == null) return;
                 ped2.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped2, 100);
                 ped2.RelationshipGroup = WM.armyGroup;
 
-                int weapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon2 == 1)
                     ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon2 == 2)
@@ -81,11 +83,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier3 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped3 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier3.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped3 == null) return;
                 ped3.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped3, 100);
                 ped3.RelationshipGroup = WM.armyGroup;
 
-                int weapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon3 == 1)
                     ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon3 == 2)
@@ -107,11 +110,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier4 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped4 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier4.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped4 == null) return;
                 ped4.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped4, 100);
                 ped4.RelationshipGroup = WM.armyGroup;
 
-                int weapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon4 == 1)
                     ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon4 == 2)
@@ -133,11 +137,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier5 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped5 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier5.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped5 == null) return;
                 ped5.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped5, 100);
                 ped5.RelationshipGroup = WM.armyGroup;
 
-                int weapon5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon5 == 1)
                     ped5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon5 == 2)
@@ -159,11 +164,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier6 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped6 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier6.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped6 == null) return;
                 ped6.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped6, 100);
                 ped6.RelationshipGroup = WM.armyGroup;
 
-                int weapon6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon6 == 1)
                     ped6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon6 == 2)
@@ -185,11 +191,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier7 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped7 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier7.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped7 == null) return;
                 ped7.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped7, 100);
                 ped7.RelationshipGroup = WM.armyGroup;
 
-                int weapon7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon7 == 1)
                     ped7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon7 == 2)
@@ -211,11 +218,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier8 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped8 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier8.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped8 == null) return;
                 ped8.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped8, 100);
                 ped8.RelationshipGroup = WM.armyGroup;
 
-                int weapon8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon8 == 1)
                     ped8.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon8 == 2)
@@ -237,11 +245,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier9 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped9 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier9.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped9 == null) return;
                 ped9.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped9, 100);
                 ped9.RelationshipGroup = WM.armyGroup;
 
-                int weapon9 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon9 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon9 == 1)
                     ped9.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon9 == 2)
@@ -263,11 +272,12 @@ public class WM_spawn_army_soldiers : Script
             {
                 Vector3 spawnSoldier10 = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f)));
                 ped10 = World.CreatePed(new Model("s_m_y_marine_03"), spawnSoldier10.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 1f, 30f)), Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0f, 360f));
+                if (ped10 == null) return;
                 ped10.LodDistance = 165;
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped10, 100);
                 ped10.RelationshipGroup = WM.armyGroup;
 
-                int weapon10 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                int weapon10 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (weapon10 == 1)
                     ped10.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                 else if (weapon10 == 2)
@@ -294,11 +304,13 @@ public class WM_spawn_army_soldiers : Script
     private void ChangeLodDistanceAfterTime(Vehicle vehicle)
     {
         long timer = Game.GameTime + 2000;
-        this.Tick += (o, k) =>
+        EventHandler lod = null;
+        this.Tick += lod = (o, k) =>
         {
             if (vehicle != null && timer < Game.GameTime)
             {
                 vehicle.LodDistance = 750;
+                this.Tick -= lod;
             }
         };
     }
@@ -310,12 +322,14 @@ public class WM_spawn_army_soldiers : Script
         bool marked = false;
         if (entity != null)
         {
-            this.Tick += (o, k) =>
+            EventHandler mark = null;
+            this.Tick += mark = (o, k) =>
             {
                 if (marked == false && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    this.Tick -= mark;
                 }
             };
         }

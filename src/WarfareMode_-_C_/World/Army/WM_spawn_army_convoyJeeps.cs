@@ -57,7 +57,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped1.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -99,7 +99,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped2.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -137,7 +137,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped3.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -175,7 +175,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped4.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -235,7 +235,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped1.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -277,7 +277,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped2.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -315,7 +315,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped3.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -353,7 +353,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped4.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -413,7 +413,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped1.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -455,7 +455,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped2.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -493,7 +493,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped3.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -531,7 +531,7 @@ public class WM_spawn_army_convoyJeeps : Script
 
                     ped4.RelationshipGroup = WM.armyGroup;
 
-                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    soldierWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (soldierWeapon == 1)
                     {
@@ -578,13 +578,15 @@ public class WM_spawn_army_convoyJeeps : Script
     {
         var timer = Game.GameTime + 2000;
 
-        Tick += (o, k) =>
+        EventHandler lod = null;
+        Tick += lod = (o, k) =>
         {
             if (vehicle != null)
             {
                 if (timer < Game.GameTime)
                 {
                     vehicle.LodDistance = 750;
+                    Tick -= lod;
                 }
             }
         };
@@ -598,13 +600,15 @@ public class WM_spawn_army_convoyJeeps : Script
 
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
 
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }

@@ -66,7 +66,7 @@ public class WM_spawn_army_jeeps2 : Script
                     ped1.SetIntoVehicle(jeep1, VehicleSeat.Driver);
                     ped1.RelationshipGroup = WM.armyGroup;
 
-                    int _random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    int _random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                     if (_random == 1)
                     {
                         ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -103,7 +103,7 @@ public class WM_spawn_army_jeeps2 : Script
                     ped2.SetIntoVehicle(jeep1, VehicleSeat.Passenger);
                     ped2.RelationshipGroup = WM.armyGroup;
 
-                    int __random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    int __random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                     if (__random == 1)
                     {
                         ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -138,7 +138,7 @@ public class WM_spawn_army_jeeps2 : Script
                     ped3.SetIntoVehicle(jeep1, VehicleSeat.LeftRear);
                     ped3.RelationshipGroup = WM.armyGroup;
 
-                    int ___random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    int ___random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                     if (___random == 1)
                     {
                         ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -173,7 +173,7 @@ public class WM_spawn_army_jeeps2 : Script
                     ped4.SetIntoVehicle(jeep1, VehicleSeat.RightRear);
                     ped4.RelationshipGroup = WM.armyGroup;
 
-                    int ____random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+                    int ____random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                     if (____random == 1)
                     {
                         ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
@@ -219,8 +219,9 @@ public class WM_spawn_army_jeeps2 : Script
         long timer = Game.GameTime + 2000;
 
         // attach to tick event
-        this.Tick += delegate (object o, EventArgs k) {
-            if (vehicle != null && timer < Game.GameTime) vehicle.LodDistance = 750;
+        EventHandler lod = null;
+        this.Tick += lod = delegate (object o, EventArgs k) {
+            if (vehicle != null && timer < Game.GameTime) { vehicle.LodDistance = 750; this.Tick -= lod; }
         };
     }
 
@@ -232,11 +233,13 @@ public class WM_spawn_army_jeeps2 : Script
         if (entity != null)
         {
             // attach to tick event
-            this.Tick += delegate (object o, EventArgs k) {
+            EventHandler mark = null;
+            this.Tick += mark = delegate (object o, EventArgs k) {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    this.Tick -= mark;
                 }
             };
         }

@@ -35,7 +35,7 @@ public class WM_spawn_army_lazers2 : Script
             WM_chances.chanceArmyLazers2 = 0;
 
             // random chance to spawn
-            int randomNumberArmy = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
+            int randomNumberArmy = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 4);
 
             if (randomNumberArmy >= 1)
             {
@@ -167,11 +167,12 @@ public class WM_spawn_army_lazers2 : Script
         AddRealisticCrash(plane);
 
         // attach to tick event
-        this.Tick += delegate (object o, EventArgs k) {
+        EventHandler fly = null;
+        this.Tick += fly = delegate (object o, EventArgs k) {
             if (plane != null && plane.Health >= 1)
             {
                 // go directly to source
-                if (plane.HeightAboveGround >= 15f && flyable && !plane.Driver.IsInCombat && scripted)
+                if (plane.HeightAboveGround >= 15f && flyable && (plane.Driver == null || !plane.Driver.IsInCombat) && scripted)
                 {
                     if (timer < Game.GameTime)
                     {
@@ -219,6 +220,7 @@ public class WM_spawn_army_lazers2 : Script
                     plane.Health = 0;
                     plane.BodyHealth = 0f;
                     plane.EngineHealth = 0f;
+                    this.Tick -= fly;
                 }
 
                 if (plane != null && plane.Driver != null && plane.Driver.IsInCombat)
@@ -227,7 +229,7 @@ public class WM_spawn_army_lazers2 : Script
                     scripted = false;
                 }
 
-                if (plane.Driver.IsInAir && !usingParachute)
+                if (plane.Driver != null && plane.Driver.IsInAir && !usingParachute)
                 {
                     plane.Driver.Weapons.Give(WeaponHash.Parachute, 10, true, true);
                     plane.Driver.Task.UseParachute();
@@ -242,8 +244,9 @@ public class WM_spawn_army_lazers2 : Script
         long timer = Game.GameTime + 2000;
 
         // attach to tick event
-        this.Tick += delegate (object o, EventArgs k) {
-            if (vehicle != null && timer < Game.GameTime) vehicle.LodDistance = 600;
+        EventHandler lod = null;
+        this.Tick += lod = delegate (object o, EventArgs k) {
+            if (vehicle != null && timer < Game.GameTime) { vehicle.LodDistance = 600; this.Tick -= lod; }
         };
     }
 
@@ -255,11 +258,13 @@ public class WM_spawn_army_lazers2 : Script
         if (entity != null)
         {
             // attach to tick event
-            this.Tick += delegate (object o, EventArgs k) {
+            EventHandler mark = null;
+            this.Tick += mark = delegate (object o, EventArgs k) {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    this.Tick -= mark;
                 }
             };
         }
@@ -277,7 +282,8 @@ public class WM_spawn_army_lazers2 : Script
         // make the aircraft crash
         if (vehicle != null && WM_menu_ui.realisticHelicoptersAndPlanesCrash)
         {
-            this.Tick += delegate (object o, EventArgs k) { // attach to tick event
+            EventHandler crash = null;
+            this.Tick += crash = delegate (object o, EventArgs k) { // attach to tick event
                 if (vehicle.Health <= 0 && vehicle.HeightAboveGround <= 2 && isCrashed == false)
                 {
                     if (vehicle.ClassType == VehicleClass.Helicopters)
@@ -294,6 +300,7 @@ public class WM_spawn_army_lazers2 : Script
 
                     vehicle.FreezePosition = true;
                     isCrashed = true;
+                    this.Tick -= crash;
                 }
             };
         }

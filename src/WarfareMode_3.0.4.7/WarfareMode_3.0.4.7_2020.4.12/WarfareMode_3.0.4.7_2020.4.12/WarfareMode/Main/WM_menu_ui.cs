@@ -17,17 +17,19 @@ public partial class WM_menu_ui : Script
         long timer2 = Game.GameTime + 5;
         int size = 5;
 
-        Tick += (o, k) =>
+        EventHandler select = null;
+        Tick += select = (o, k) =>
         {
             if (!allowed)
             {
+                Tick -= select;
                 return;
             }
 
             background = new UIContainer(new Point(x, y), new Size(size, 50), Color.White);
             background.Draw();
 
-            if (timer2 >= Game.GameTime && size != 200)
+            if (timer2 < Game.GameTime && size != 200)
             {
                 size = size + 1;
                 timer2 = Game.GameTime + 5;
@@ -62,17 +64,19 @@ public partial class WM_menu_ui : Script
         long timer2 = Game.GameTime + 5;
         int size = 200;
 
-        Tick += (o, k) =>
+        EventHandler select = null;
+        Tick += select = (o, k) =>
         {
             if (!allowed)
             {
+                Tick -= select;
                 return;
             }
 
             background = new UIContainer(new Point(x, y), new Size(size, 50), Color.White);
             background.Draw();
 
-            if (timer2 >= Game.GameTime && size != 5)
+            if (timer2 < Game.GameTime && size != 5)
             {
                 size = size - 1;
                 timer2 = Game.GameTime + 5;
@@ -93,7 +97,8 @@ public partial class WM_menu_ui : Script
         long timer = Game.GameTime + duration;
         bool allowed = true;
 
-        Tick += (o, d) =>
+        EventHandler warning = null;
+        Tick += warning = (o, d) =>
         {
             if (timer >= Game.GameTime && allowed)
             {
@@ -103,6 +108,7 @@ public partial class WM_menu_ui : Script
             else if (timer < Game.GameTime && allowed)
             {
                 allowed = false;
+                Tick -= warning;
             }
         };
     }
@@ -115,7 +121,8 @@ public partial class WM_menu_ui : Script
             Blip blip = World.CreateBlip(ped.Position);
             blip.Color = BlipColor.Green;
 
-            Tick += (o, k) =>
+            EventHandler squad = null;
+            Tick += squad = (o, k) =>
             {
                 if (ped != null && ped.IsAlive)
                 {
@@ -125,6 +132,7 @@ public partial class WM_menu_ui : Script
                 {
                     blip.Alpha = 0;
                     blip.Remove();
+                    Tick -= squad;
                     if (ped != null && ped.IsDead)
                     {
                         ped.MarkAsNoLongerNeeded();
@@ -209,11 +217,13 @@ public partial class WM_menu_ui : Script
 
         if (vehicle != null)
         {
-            Tick += (o, k) =>
+            EventHandler squad = null;
+            Tick += squad = (o, k) =>
             {
                 if (timer < Game.GameTime)
                 {
                     vehicle.MarkAsNoLongerNeeded();
+                    Tick -= squad;
                 }
 
             };
@@ -225,7 +235,8 @@ public partial class WM_menu_ui : Script
 
         long timer = Game.GameTime + timeAfterLeavePlane;
 
-        Tick += (o, k) =>
+        EventHandler parachute = null;
+        Tick += parachute = (o, k) =>
         {
             if (timer < Game.GameTime && !isParachuting && ped.IsInVehicle() && ped.CurrentVehicle.ClassType == VehicleClass.Planes && ped.CurrentVehicle.Health >= 1)
             {
@@ -240,6 +251,7 @@ public partial class WM_menu_ui : Script
                 }
 
                 isParachuting = true;
+                Tick -= parachute;
             }
         };
     }
@@ -283,11 +295,13 @@ public partial class WM_menu_ui : Script
     {
         long timer = Game.GameTime + 2000;
 
-        Tick += (o, k) =>
+        EventHandler lod = null;
+        Tick += lod = (o, k) =>
         {
             if (vehicle != null && timer < Game.GameTime)
             {
                 vehicle.LodDistance = 750;
+                Tick -= lod;
             }
         };
     }
@@ -298,12 +312,14 @@ public partial class WM_menu_ui : Script
 
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }
@@ -315,12 +331,14 @@ public partial class WM_menu_ui : Script
 
         if (entity != null)
         {
-            Tick += (o, k) =>
+            EventHandler mark = null;
+            Tick += mark = (o, k) =>
             {
                 if (!marked && timer <= Game.GameTime)
                 {
                     entity.MarkAsNoLongerNeeded();
                     marked = true;
+                    Tick -= mark;
                 }
             };
         }
@@ -334,7 +352,8 @@ public partial class WM_menu_ui : Script
         {
             ped.DrivingStyle = DrivingStyle.IgnoreLights;
 
-            Tick += (o, k) =>
+            EventHandler drive = null;
+            Tick += drive = (o, k) =>
             {
                 if (ped.IsInVehicle() && !isDrivedToPosition && timer < Game.GameTime)
                 {
@@ -346,6 +365,7 @@ public partial class WM_menu_ui : Script
                 {
                     isDrivedToPosition = true;
                     ped.Task.CruiseWithVehicle(ped.CurrentVehicle, speed);
+                    Tick -= drive;
                 }
             };
         }
@@ -535,7 +555,8 @@ public partial class WM_menu_ui : Script
 
         if (vehicle != null && realisticHelicoptersAndPlanesCrash)
         {
-            Tick += (o, k) =>
+            EventHandler crash = null;
+            Tick += crash = (o, k) =>
             {
                 if (vehicle.Health <= 0 && vehicle.HeightAboveGround <= 2f && !isCrashed)
                 {
@@ -554,6 +575,7 @@ public partial class WM_menu_ui : Script
                     World.AddExplosion(vehicle.Position, ExplosionType.Plane, 3f, 1f);
                     vehicle.FreezePosition = true;
                     isCrashed = true;
+                    Tick -= crash;
                 }
 
             };
@@ -577,7 +599,7 @@ public partial class WM_menu_ui : Script
         TaskDriveToPositionAndPatrolNear(driver, Game.Player.Character.Position, 30f);
         driver.RelationshipGroup = WM.armyGroup;
 
-        int random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+        int random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
         if (random == 1)
         {
@@ -615,7 +637,7 @@ public partial class WM_menu_ui : Script
         passeneger1.SetIntoVehicle(suv, VehicleSeat.Passenger);
         passeneger1.RelationshipGroup = WM.armyGroup;
 
-        random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+        random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
         if (random == 1)
         {
@@ -650,7 +672,7 @@ public partial class WM_menu_ui : Script
         passeenger2.SetIntoVehicle(suv, VehicleSeat.LeftRear);
         passeenger2.RelationshipGroup = WM.armyGroup;
 
-        random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+        random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
         if (random == 1)
         {
@@ -685,7 +707,7 @@ public partial class WM_menu_ui : Script
         passeenger3.SetIntoVehicle(suv, VehicleSeat.RightRear);
         passeenger3.RelationshipGroup = WM.armyGroup;
 
-        random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 5);
+        random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
         if (random == 1)
         {
