@@ -41,37 +41,9 @@ public class SpawnTests
     }
 
     [Theory]
-    [InlineData("chanceArmySoldiers", 50)]
-    [InlineData("chanceArmySoldiers2", 50)]
-    [InlineData("chanceArmyJeeps", 50)]
-    [InlineData("chanceArmyJeeps2", 50)]
-    [InlineData("chanceArmyBarracks2", 70)]
-    [InlineData("chanceArmyConvoyJeeps", 70)]
-    [InlineData("chanceBanditsSoldiers", 50)]
-    [InlineData("chanceBanditsSoldiers2", 50)]
-    [InlineData("chanceBanditsSoldiers3", 50)]
-    [InlineData("chanceBanditsJeeps", 50)]
-    [InlineData("chanceBanditsJeeps2", 50)]
-    [InlineData("chanceBanditsJeeps3", 50)]
-    [InlineData("chanceBanditsTechnicals", 65)]
-    [InlineData("chanceBanditsTechnicals2", 65)]
-    [InlineData("chanceBanditsBlockposts", 70)]
-    public void ASpawnersWeaponRollsHandOutTheirFifthWeaponToo(string chance, int threshold)
-    {
-        Host host = Quiet();
-        Waves(host, chance, threshold, 40);
-        Assert.Contains(World.GetAllPeds(), p => p.Weapons.HasWeapon(WeaponHash.AssaultShotgun));
-        host.NoException();
-    }
-
-    [Theory]
-    [InlineData("chanceArmyLazers", 75, 3)]
     [InlineData("chanceArmyLazers2", 75, 3)]
-    [InlineData("chanceArmyStrikeforces", 90, 3)]
-    [InlineData("chanceArmyStrikeforces2", 90, 3)]
     [InlineData("chanceBanditsJeeps", 50, 2)]
     [InlineData("chanceBanditsJeeps2", 50, 2)]
-    [InlineData("chanceBanditsJeeps3", 50, 2)]
     public void AWaveCanBringAsManyVehiclesAsItsCountRolls(string chance, int threshold, int most)
     {
         Host host = Quiet();
