@@ -126,10 +126,7 @@ public class SpawnTests
     [Fact]
     public void ASpawnerSpawnsOnlyAtItsThresholdThenResetsItsChance()
     {
-        Host host = new Host();
-        SetAllChances(0);
-        WM.modEnabled = true;
-        WM_chances.timerUpdate = Game.GameTime + 10000000; // no rolls of its own
+        Host host = Quiet();
         WM_chances.totalSpawnedArmyEntity = 0;
         WM_chances.chanceArmyLazers = 74;
         host.Wait(1000);
@@ -148,10 +145,7 @@ public class SpawnTests
     [Fact]
     public void EachAircraftsFlyScriptReArmsItsOwnPilot()
     {
-        Host host = new Host();
-        SetAllChances(0);
-        WM.modEnabled = true;
-        WM_chances.timerUpdate = Game.GameTime + 10000000;
+        Host host = Quiet();
         for (int i = 0; i < 10 && Host.Vehicles(VehicleHash.Annihilator).Length < 2; i++)
         {
             WM_chances.chanceArmyHelicopters = 80;
