@@ -25,87 +25,87 @@ public class WM_spawn_bandits_jeeps : Script
 
             WM_chances.chanceBanditsJeeps = 0;
 
-            int jeepCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 3 });
+            int jeepCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
 
             if (jeepCount >= 1)
             {
-                if (GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)))) <= 50)
+                if (GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)))) <= 50)
                 {
-                    int jeep1Model = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 12 });
+                    int jeep1Model = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 12);
 
                     if (jeep1Model == 1)
                     {
-                        jeep1 = World.CreateVehicle(VehicleHash.Patriot, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Patriot, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 2)
                     {
-                        jeep1 = World.CreateVehicle(VehicleHash.Cavalcade, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Cavalcade, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 3)
                     {
-                        jeep1 = World.CreateVehicle(VehicleHash.Granger, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Granger, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 4)
                     {
-                        jeep1 = World.CreateVehicle(VehicleHash.Landstalker, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Landstalker, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 5)
                     {
-                        jeep1 = World.CreateVehicle(VehicleHash.Seminole, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Seminole, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 6)
                     {
-                        jeep1 = World.CreateVehicle(VehicleHash.FQ2, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.FQ2, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 7)
                     {
-                        jeep1 = World.CreateVehicle(VehicleHash.RancherXL, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.RancherXL, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 8)
                     {
-                        jeep1 = World.CreateVehicle(new Model(-391594584), GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Felon, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 9)
                     {
-                        jeep1 = World.CreateVehicle(new Model(1348744438), GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Oracle, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 10)
                     {
-                        jeep1 = World.CreateVehicle(new Model(-119658072), GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Pony, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
                     }
                     else if (jeep1Model == 11)
                     {
-                        jeep1 = World.CreateVehicle(new Model(699456151), GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep1 = World.CreateVehicle(VehicleHash.Surfer, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep1 == null) return;
                         jeep1.PlaceOnNextStreet();
                         jeep1.LodDistance = 200;
@@ -118,7 +118,7 @@ public class WM_spawn_bandits_jeeps : Script
                     ped1.SetIntoVehicle(jeep1, VehicleSeat.Driver);
                     ped1.RelationshipGroup = WM.banditsGroup;
 
-                    int ped1Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int ped1Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (ped1Weapon == 1)
                     {
@@ -150,7 +150,7 @@ public class WM_spawn_bandits_jeeps : Script
                     ped2.SetIntoVehicle(jeep1, VehicleSeat.RightFront);
                     ped2.RelationshipGroup = WM.banditsGroup;
 
-                    int ped2Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int ped2Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (ped2Weapon == 1)
                     {
@@ -181,7 +181,7 @@ public class WM_spawn_bandits_jeeps : Script
                     ped3.SetIntoVehicle(jeep1, VehicleSeat.LeftRear);
                     ped3.RelationshipGroup = WM.banditsGroup;
 
-                    int ped3Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int ped3Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (ped3Weapon == 1)
                     {
@@ -212,7 +212,7 @@ public class WM_spawn_bandits_jeeps : Script
                     ped4.SetIntoVehicle(jeep1, VehicleSeat.RightRear);
                     ped4.RelationshipGroup = WM.banditsGroup;
 
-                    int ped4Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int ped4Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (ped4Weapon == 1)
                     {
@@ -247,41 +247,41 @@ public class WM_spawn_bandits_jeeps : Script
 
             if (jeepCount >= 2)
             {
-                if (GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)))) <= 50)
+                if (GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)))) <= 50)
                 {
-                    int jeep2Model = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int jeep2Model = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (jeep2Model == 1)
                     {
-                        jeep2 = World.CreateVehicle(VehicleHash.Patriot, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep2 = World.CreateVehicle(VehicleHash.Patriot, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep2 == null) return;
                         jeep2.PlaceOnNextStreet();
                         jeep2.LodDistance = 200;
                     }
                     else if (jeep2Model == 2)
                     {
-                        jeep2 = World.CreateVehicle(VehicleHash.Cavalcade, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep2 = World.CreateVehicle(VehicleHash.Cavalcade, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep2 == null) return;
                         jeep2.PlaceOnNextStreet();
                         jeep2.LodDistance = 200;
                     }
                     else if (jeep2Model == 3)
                     {
-                        jeep2 = World.CreateVehicle(VehicleHash.Granger, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep2 = World.CreateVehicle(VehicleHash.Granger, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep2 == null) return;
                         jeep2.PlaceOnNextStreet();
                         jeep2.LodDistance = 200;
                     }
                     else if (jeep2Model == 4)
                     {
-                        jeep2 = World.CreateVehicle(VehicleHash.Landstalker, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep2 = World.CreateVehicle(VehicleHash.Landstalker, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep2 == null) return;
                         jeep2.PlaceOnNextStreet();
                         jeep2.LodDistance = 200;
                     }
                     else if (jeep2Model == 5)
                     {
-                        jeep2 = World.CreateVehicle(VehicleHash.Seminole, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0, 205, 0)));
+                        jeep2 = World.CreateVehicle(VehicleHash.Seminole, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 205, 0)));
                         if (jeep2 == null) return;
                         jeep2.PlaceOnNextStreet();
                         jeep2.LodDistance = 200;
@@ -294,7 +294,7 @@ public class WM_spawn_bandits_jeeps : Script
                     ped5.SetIntoVehicle(jeep2, VehicleSeat.Driver);
                     ped5.RelationshipGroup = WM.banditsGroup;
 
-                    int ped5Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int ped5Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (ped5Weapon == 1)
                     {
@@ -327,7 +327,7 @@ public class WM_spawn_bandits_jeeps : Script
                     ped6.SetIntoVehicle(jeep2, VehicleSeat.RightFront);
                     ped6.RelationshipGroup = WM.banditsGroup;
 
-                    int ped6Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int ped6Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (ped6Weapon == 1)
                     {
@@ -358,7 +358,7 @@ public class WM_spawn_bandits_jeeps : Script
                     ped7.SetIntoVehicle(jeep2, VehicleSeat.LeftRear);
                     ped7.RelationshipGroup = WM.banditsGroup;
 
-                    int ped7Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int ped7Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (ped7Weapon == 1)
                     {
@@ -389,7 +389,7 @@ public class WM_spawn_bandits_jeeps : Script
                     ped8.SetIntoVehicle(jeep2, VehicleSeat.RightRear);
                     ped8.RelationshipGroup = WM.banditsGroup;
 
-                    int ped8Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
+                    int ped8Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
                     if (ped8Weapon == 1)
                     {

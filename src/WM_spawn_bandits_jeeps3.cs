@@ -1,14 +1,5 @@
 using System;
-using System.ComponentModel.Design;
-using System.Drawing.Design;
 using System.Windows.Forms;
-using System.Windows.Forms.Automation;
-using System.Windows.Forms.Design;
-using GTV = GTA.Native.VehicleHash;
-using GTP = GTA.Native.PedHash;
-using GTW = GTA.Native.WeaponHash;
-using GTN = GTA.NaturalMotion;
-using System.Security.Permissions;
 using GTA;
 using GTA.Native;
 using GTA.Math;
@@ -43,8 +34,8 @@ public class WM_spawn_bandits_jeeps3 : Script
 			WM_chances.totalSpawnedBanditsEntity++;
 			WM_chances.chanceBanditsJeeps3 = 0;
 			
-			int StockLinksBJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
-			if( StockLinksBJ >= 1 )
+			int jeepCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
+			if( jeepCount >= 1 )
 			{
 				Vector3 spawnLocation = GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f));
 				float playerDist = spawnLocation.DistanceTo(World.GetNextPositionOnStreet(spawnLocation));
@@ -55,67 +46,67 @@ public class WM_spawn_bandits_jeeps3 : Script
 	
 					if( Jeep1Type == 1 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Patriot, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Patriot, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 2 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Cavalcade, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Cavalcade, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 3 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Granger, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Granger, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 4 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Landstalker, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Landstalker, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 5 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Seminole, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Seminole, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 6 )
 					{
-						jeep1 = World.CreateVehicle(GTV.FQ2, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.FQ2, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 7 )
 					{
-						jeep1 = World.CreateVehicle(GTV.RancherXL, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.RancherXL, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 8 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Felon, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Felon, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 9 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Oracle, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Oracle, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 10 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Pony, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Pony, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
 					else if( Jeep1Type == 11 )
 					{
-						jeep1 = World.CreateVehicle(GTV.Surfer, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep1 = World.CreateVehicle(VehicleHash.Surfer, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep1.PlaceOnNextStreet();
 						jeep1.LodDistance = 200;
 					}
@@ -127,12 +118,12 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped1.SetIntoVehicle(jeep1, GTA.VehicleSeat.Driver);
 					ped1.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun1BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-					if(GiveGun1BJ == 1){ ped1.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
-					else if(GiveGun1BJ == 2){ ped1.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
-					else if(GiveGun1BJ == 3){ ped1.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
-					else if(GiveGun1BJ == 4){ ped1.Weapons.Give(GTW.SniperRifle, 999, true, true); }
-					else if(GiveGun1BJ == 5){ ped1.Weapons.Give(GTW.AssaultShotgun, 999, true, true); }
+					int ped1Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+					if(ped1Weapon == 1){ ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true); }
+					else if(ped1Weapon == 2){ ped1.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true); }
+					else if(ped1Weapon == 3){ ped1.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true); }
+					else if(ped1Weapon == 4){ ped1.Weapons.Give(WeaponHash.SniperRifle, 999, true, true); }
+					else if(ped1Weapon == 5){ ped1.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true); }
 					
 					ped1.CanWrithe = false;
 					ped1.Task.CruiseWithVehicle(ped1.CurrentVehicle, 15);
@@ -146,12 +137,12 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped2.SetIntoVehicle(jeep1, GTA.VehicleSeat.Passenger);
 					ped2.RelationshipGroup = WM.banditsGroup;
 
-					int GiveGun2BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-					if(GiveGun2BJ == 1){ ped2.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
-					else if(GiveGun2BJ == 2){ ped2.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
-					else if(GiveGun2BJ == 3){ ped2.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
-					else if(GiveGun2BJ == 4){ ped2.Weapons.Give(GTW.SniperRifle, 999, true, true); }
-					else if(GiveGun2BJ == 5){ ped2.Weapons.Give(GTW.AssaultShotgun, 999, true, true); }
+					int ped2Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+					if(ped2Weapon == 1){ ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true); }
+					else if(ped2Weapon == 2){ ped2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true); }
+					else if(ped2Weapon == 3){ ped2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true); }
+					else if(ped2Weapon == 4){ ped2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true); }
+					else if(ped2Weapon == 5){ ped2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true); }
 					
 					ped2.CanWrithe = false;
 					MarkAfterTime(ped2);
@@ -163,12 +154,12 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped3.SetIntoVehicle(jeep1, GTA.VehicleSeat.LeftRear);
 					ped3.RelationshipGroup = WM.banditsGroup;
 
-					int GiveGun3BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-					if(GiveGun3BJ == 1){ ped3.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
-					else if(GiveGun3BJ == 2){ ped3.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
-					else if(GiveGun3BJ == 3){ ped3.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
-					else if(GiveGun3BJ == 4){ ped3.Weapons.Give(GTW.SniperRifle, 999, true, true); }
-					else if(GiveGun3BJ == 5){ ped3.Weapons.Give(GTW.AssaultShotgun, 999, true, true); }
+					int ped3Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+					if(ped3Weapon == 1){ ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true); }
+					else if(ped3Weapon == 2){ ped3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true); }
+					else if(ped3Weapon == 3){ ped3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true); }
+					else if(ped3Weapon == 4){ ped3.Weapons.Give(WeaponHash.SniperRifle, 999, true, true); }
+					else if(ped3Weapon == 5){ ped3.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true); }
 					
 					ped3.CanWrithe = false;
 					MarkAfterTime(ped3);
@@ -180,12 +171,12 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped4.SetIntoVehicle(jeep1, GTA.VehicleSeat.RightRear);
 					ped4.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun4BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-					if(GiveGun4BJ == 1){ ped4.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
-					else if(GiveGun4BJ == 2){ ped4.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
-					else if(GiveGun4BJ == 3){ ped4.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
-					else if(GiveGun4BJ == 4){ ped4.Weapons.Give(GTW.SniperRifle, 999, true, true); }
-					else if(GiveGun4BJ == 5){ ped4.Weapons.Give(GTW.AssaultShotgun, 999, true, true); }
+					int ped4Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+					if(ped4Weapon == 1){ ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true); }
+					else if(ped4Weapon == 2){ ped4.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true); }
+					else if(ped4Weapon == 3){ ped4.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true); }
+					else if(ped4Weapon == 4){ ped4.Weapons.Give(WeaponHash.SniperRifle, 999, true, true); }
+					else if(ped4Weapon == 5){ ped4.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true); }
 					
 					ped4.CanWrithe = false;
 					MarkAfterTime(ped4);
@@ -197,7 +188,7 @@ public class WM_spawn_bandits_jeeps3 : Script
 					MarkAfterTime(jeep1);
 				}
 			}
-			if( StockLinksBJ >= 2 )
+			if( jeepCount >= 2 )
 			{
 				Vector3 spawnLocation = GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f));
 				float playerDist = spawnLocation.DistanceTo(World.GetNextPositionOnStreet(spawnLocation));
@@ -208,31 +199,31 @@ public class WM_spawn_bandits_jeeps3 : Script
 					
 					if( Jeep2Type == 1 )
 					{
-						jeep2 = World.CreateVehicle(GTV.Patriot, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep2 = World.CreateVehicle(VehicleHash.Patriot, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep2.PlaceOnNextStreet();
 						jeep2.LodDistance = 200;
 					}
 					else if( Jeep2Type == 2 )
 					{
-						jeep2 = World.CreateVehicle(GTV.Cavalcade, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep2 = World.CreateVehicle(VehicleHash.Cavalcade, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep2.PlaceOnNextStreet();
 						jeep2.LodDistance = 200;
 					}
 					else if( Jeep2Type == 3 )
 					{
-						jeep2 = World.CreateVehicle(GTV.Granger, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep2 = World.CreateVehicle(VehicleHash.Granger, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep2.PlaceOnNextStreet();
 						jeep2.LodDistance = 200;
 					}
 					else if( Jeep2Type == 4 )
 					{
-						jeep2 = World.CreateVehicle(GTV.Landstalker, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep2 = World.CreateVehicle(VehicleHash.Landstalker, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep2.PlaceOnNextStreet();
 						jeep2.LodDistance = 200;
 					}
 					else if( Jeep2Type == 5 )
 					{
-						jeep2 = World.CreateVehicle(GTV.Seminole, GameplayCamera.GetOffsetInWorldCoords(new GTA.Math.Vector3(0f, 205f, 0f)));
+						jeep2 = World.CreateVehicle(VehicleHash.Seminole, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)));
 						jeep2.PlaceOnNextStreet();
 						jeep2.LodDistance = 200;
 					}
@@ -244,12 +235,12 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped5.SetIntoVehicle(jeep2, GTA.VehicleSeat.Driver);
 					ped5.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun5BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-					if(GiveGun5BJ == 1){ ped5.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
-					else if(GiveGun5BJ == 2){ ped5.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
-					else if(GiveGun5BJ == 3){ ped5.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
-					else if(GiveGun5BJ == 4){ ped5.Weapons.Give(GTW.SniperRifle, 999, true, true); }
-					else if(GiveGun5BJ == 5){ ped5.Weapons.Give(GTW.AssaultShotgun, 999, true, true); }
+					int ped5Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+					if(ped5Weapon == 1){ ped5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true); }
+					else if(ped5Weapon == 2){ ped5.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true); }
+					else if(ped5Weapon == 3){ ped5.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true); }
+					else if(ped5Weapon == 4){ ped5.Weapons.Give(WeaponHash.SniperRifle, 999, true, true); }
+					else if(ped5Weapon == 5){ ped5.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true); }
 					
 					ped5.CanWrithe = false;
 					ped5.Task.CruiseWithVehicle(ped5.CurrentVehicle, 15);
@@ -263,12 +254,12 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped6.SetIntoVehicle(jeep2, GTA.VehicleSeat.Passenger);
 					ped6.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun6BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-					if(GiveGun6BJ == 1){ ped6.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
-					else if(GiveGun6BJ == 2){ ped6.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
-					else if(GiveGun6BJ == 3){ ped6.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
-					else if(GiveGun6BJ == 4){ ped6.Weapons.Give(GTW.SniperRifle, 999, true, true); }
-					else if(GiveGun6BJ == 5){ ped6.Weapons.Give(GTW.AssaultShotgun, 999, true, true); }
+					int ped6Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+					if(ped6Weapon == 1){ ped6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true); }
+					else if(ped6Weapon == 2){ ped6.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true); }
+					else if(ped6Weapon == 3){ ped6.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true); }
+					else if(ped6Weapon == 4){ ped6.Weapons.Give(WeaponHash.SniperRifle, 999, true, true); }
+					else if(ped6Weapon == 5){ ped6.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true); }
 					
 					ped6.CanWrithe = false;
 					MarkAfterTime(ped6);
@@ -280,12 +271,12 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped7.SetIntoVehicle(jeep2, GTA.VehicleSeat.LeftRear);
 					ped7.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun7BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-					if(GiveGun7BJ == 1){ ped7.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
-					else if(GiveGun7BJ == 2){ ped7.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
-					else if(GiveGun7BJ == 3){ ped7.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
-					else if(GiveGun7BJ == 4){ ped7.Weapons.Give(GTW.SniperRifle, 999, true, true); }
-					else if(GiveGun7BJ == 5){ ped7.Weapons.Give(GTW.AssaultShotgun, 999, true, true); }
+					int ped7Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+					if(ped7Weapon == 1){ ped7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true); }
+					else if(ped7Weapon == 2){ ped7.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true); }
+					else if(ped7Weapon == 3){ ped7.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true); }
+					else if(ped7Weapon == 4){ ped7.Weapons.Give(WeaponHash.SniperRifle, 999, true, true); }
+					else if(ped7Weapon == 5){ ped7.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true); }
 					
 					ped7.CanWrithe = false;
 					MarkAfterTime(ped7);
@@ -297,12 +288,12 @@ public class WM_spawn_bandits_jeeps3 : Script
 					ped8.SetIntoVehicle(jeep2, GTA.VehicleSeat.RightRear);
 					ped8.RelationshipGroup = WM.banditsGroup;
 					
-					int GiveGun8BJ = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-					if(GiveGun8BJ == 1){ ped8.Weapons.Give(GTW.CarbineRifleMk2, 999, true, true); }
-					else if(GiveGun8BJ == 2){ ped8.Weapons.Give(GTW.SpecialCarbineMk2, 999, true, true); }
-					else if(GiveGun8BJ == 3){ ped8.Weapons.Give(GTW.AssaultSMG, 999, true, true); }
-					else if(GiveGun8BJ == 4){ ped8.Weapons.Give(GTW.SniperRifle, 999, true, true); }
-					else if(GiveGun8BJ == 5){ ped8.Weapons.Give(GTW.AssaultShotgun, 999, true, true); }
+					int ped8Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+					if(ped8Weapon == 1){ ped8.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true); }
+					else if(ped8Weapon == 2){ ped8.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true); }
+					else if(ped8Weapon == 3){ ped8.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true); }
+					else if(ped8Weapon == 4){ ped8.Weapons.Give(WeaponHash.SniperRifle, 999, true, true); }
+					else if(ped8Weapon == 5){ ped8.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true); }
 					
 					ped8.CanWrithe = false;
 					MarkAfterTime(ped8);

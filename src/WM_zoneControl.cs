@@ -547,7 +547,7 @@ public class WM_zoneControl : Script
                             }
                             if (r2 == 10)
                             {
-                                Vehicle v3 = World.CreateVehicle(new Model(-119658072), player.Position);
+                                Vehicle v3 = World.CreateVehicle(VehicleHash.Pony, player.Position);
                                 v3.EngineRunning = true;
                                 v3.PlaceOnNextStreet();
                                 player.SetIntoVehicle(v3, VehicleSeat.Driver);
@@ -556,7 +556,7 @@ public class WM_zoneControl : Script
                             }
                             if (r2 >= 11)
                             {
-                                Vehicle v3 = World.CreateVehicle(new Model(699456151), player.Position);
+                                Vehicle v3 = World.CreateVehicle(VehicleHash.Surfer, player.Position);
                                 v3.EngineRunning = true;
                                 v3.PlaceOnNextStreet();
                                 player.SetIntoVehicle(v3, VehicleSeat.Driver);
