@@ -70,146 +70,146 @@ public class WM_spawn_army_trucks : Script
                     driver.DrivingStyle = DrivingStyle.IgnoreLights;
                     MarkAfterTime(driver);
                     Call(Hash.SET_PED_AS_COP, driver, false);
-                    Ped fresco = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
-                    fresco.LodDistance = 165;
-                    fresco.SetIntoVehicle(truck1, VehicleSeat.Passenger);
-                    fresco.RelationshipGroup = WM.armyGroup;
-                    int frescoWeapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (frescoWeapon == 1)
+                    Ped passenger1 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                    passenger1.LodDistance = 165;
+                    passenger1.SetIntoVehicle(truck1, VehicleSeat.Passenger);
+                    passenger1.RelationshipGroup = WM.armyGroup;
+                    int passenger1Weapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (passenger1Weapon == 1)
                     {
-                        fresco.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
+                        passenger1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (frescoWeapon == 2)
+                    else if (passenger1Weapon == 2)
                     {
-                        fresco.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                        passenger1.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (frescoWeapon == 3)
+                    else if (passenger1Weapon == 3)
                     {
-                        fresco.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                        passenger1.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (frescoWeapon == 4)
+                    else if (passenger1Weapon == 4)
                     {
-                        fresco.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                        passenger1.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (frescoWeapon == 5)
+                    else if (passenger1Weapon == 5)
                     {
-                        fresco.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
+                        passenger1.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
-                    fresco.CanWrithe = false;
-                    MarkAfterTime(fresco);
-                    Call(Hash.SET_PED_AS_COP, fresco, false);
-                    Ped frestwo = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
-                    frestwo.LodDistance = 165;
-                    frestwo.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat1);
-                    frestwo.RelationshipGroup = WM.armyGroup;
-                    int frestwoWeapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (frestwoWeapon == 1)
+                    passenger1.CanWrithe = false;
+                    MarkAfterTime(passenger1);
+                    Call(Hash.SET_PED_AS_COP, passenger1, false);
+                    Ped passenger2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                    passenger2.LodDistance = 165;
+                    passenger2.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat1);
+                    passenger2.RelationshipGroup = WM.armyGroup;
+                    int passenger2Weapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (passenger2Weapon == 1)
                     {
-                        frestwo.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
+                        passenger2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (frestwoWeapon == 2)
+                    else if (passenger2Weapon == 2)
                     {
-                        frestwo.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                        passenger2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (frestwoWeapon == 3)
+                    else if (passenger2Weapon == 3)
                     {
-                        frestwo.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                        passenger2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (frestwoWeapon == 4)
+                    else if (passenger2Weapon == 4)
                     {
-                        frestwo.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                        passenger2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (frestwoWeapon == 5)
+                    else if (passenger2Weapon == 5)
                     {
-                        frestwo.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
+                        passenger2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
-                    frestwo.CanWrithe = false;
-                    MarkAfterTime(frestwo);
-                    Call(Hash.SET_PED_AS_COP, frestwo, false);
-                    Ped frestri = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
-                    frestri.LodDistance = 165;
-                    frestri.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat2);
-                    frestri.RelationshipGroup = WM.armyGroup;
-                    int frestriWeapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (frestriWeapon == 1)
+                    passenger2.CanWrithe = false;
+                    MarkAfterTime(passenger2);
+                    Call(Hash.SET_PED_AS_COP, passenger2, false);
+                    Ped passenger3 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                    passenger3.LodDistance = 165;
+                    passenger3.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat2);
+                    passenger3.RelationshipGroup = WM.armyGroup;
+                    int passenger3Weapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (passenger3Weapon == 1)
                     {
-                        frestri.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
+                        passenger3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (frestriWeapon == 2)
+                    else if (passenger3Weapon == 2)
                     {
-                        frestri.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                        passenger3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (frestriWeapon == 3)
+                    else if (passenger3Weapon == 3)
                     {
-                        frestri.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                        passenger3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (frestriWeapon == 4)
+                    else if (passenger3Weapon == 4)
                     {
-                        frestri.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                        passenger3.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (frestriWeapon == 5)
+                    else if (passenger3Weapon == 5)
                     {
-                        frestri.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
+                        passenger3.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
-                    frestri.CanWrithe = false;
-                    MarkAfterTime(frestri);
-                    Call(Hash.SET_PED_AS_COP, frestri, false);
-                    Ped fresq = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
-                    fresq.LodDistance = 165;
-                    fresq.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat3);
-                    fresq.RelationshipGroup = WM.armyGroup;
-                    int fresqWeapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (fresqWeapon == 1)
+                    passenger3.CanWrithe = false;
+                    MarkAfterTime(passenger3);
+                    Call(Hash.SET_PED_AS_COP, passenger3, false);
+                    Ped passenger4 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                    passenger4.LodDistance = 165;
+                    passenger4.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat3);
+                    passenger4.RelationshipGroup = WM.armyGroup;
+                    int passenger4Weapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (passenger4Weapon == 1)
                     {
-                        fresq.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
+                        passenger4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (fresqWeapon == 2)
+                    else if (passenger4Weapon == 2)
                     {
-                        fresq.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                        passenger4.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (fresqWeapon == 3)
+                    else if (passenger4Weapon == 3)
                     {
-                        fresq.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                        passenger4.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (fresqWeapon == 4)
+                    else if (passenger4Weapon == 4)
                     {
-                        fresq.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                        passenger4.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (fresqWeapon == 5)
+                    else if (passenger4Weapon == 5)
                     {
-                        fresq.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
+                        passenger4.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
-                    fresq.CanWrithe = false;
-                    MarkAfterTime(fresq);
-                    Call(Hash.SET_PED_AS_COP, fresq, false);
-                    Ped frecinco = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
-                    frecinco.LodDistance = 165;
-                    frecinco.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat4);
-                    frecinco.RelationshipGroup = WM.armyGroup;
-                    int frecincoWeapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (frecincoWeapon == 1)
+                    passenger4.CanWrithe = false;
+                    MarkAfterTime(passenger4);
+                    Call(Hash.SET_PED_AS_COP, passenger4, false);
+                    Ped passenger5 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+                    passenger5.LodDistance = 165;
+                    passenger5.SetIntoVehicle(truck1, VehicleSeat.ExtraSeat4);
+                    passenger5.RelationshipGroup = WM.armyGroup;
+                    int passenger5Weapon = Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (passenger5Weapon == 1)
                     {
-                        frecinco.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
+                        passenger5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (frecincoWeapon == 2)
+                    else if (passenger5Weapon == 2)
                     {
-                        frecinco.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                        passenger5.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (frecincoWeapon == 3)
+                    else if (passenger5Weapon == 3)
                     {
-                        frecinco.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                        passenger5.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (frecincoWeapon == 4)
+                    else if (passenger5Weapon == 4)
                     {
-                        frecinco.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                        passenger5.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (frecincoWeapon == 5)
+                    else if (passenger5Weapon == 5)
                     {
-                        frecinco.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
+                        passenger5.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
-                    frecinco.CanWrithe = false;
-                    MarkAfterTime(frecinco);
-                    Call(Hash.SET_PED_AS_COP, frecinco, false);
+                    passenger5.CanWrithe = false;
+                    MarkAfterTime(passenger5);
+                    Call(Hash.SET_PED_AS_COP, passenger5, false);
                     truck1.EngineRunning = true;
                     truck1.LightsOn = true;
                     truck1.Speed += 15f;
