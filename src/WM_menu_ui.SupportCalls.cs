@@ -9,445 +9,445 @@ public partial class WM_menu_ui : Script
 private void CallApc()
 {
 DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED APC", 3000, Color.Yellow);
-    Vehicle veh = World.CreateVehicle((Model)VehicleHash.APC, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -205f, 0f)));
+    Vehicle veh = World.CreateVehicle(VehicleHash.APC, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -205f, 0f)));
     veh.PlaceOnNextStreet();
     veh.LodDistance = 200;
     veh.PlaceOnGround();
     veh.Heading = Game.Player.Character.Heading;
-    Ped army = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    Ped army = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army.LodDistance = 165;
     army.SetIntoVehicle(veh, VehicleSeat.Driver);
     TaskDriveToPositionAndPatrolNear(army, Game.Player.Character.Position, 15f);
     army.RelationshipGroup = WM.armyGroup;
-    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn1 == 1)
+    int weaponRandom = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom == 1)
     {
         army.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn1 == 2)
+    if (weaponRandom == 2)
     {
         army.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn1 == 3)
+    if (weaponRandom == 3)
     {
         army.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn1 == 4)
+    if (weaponRandom == 4)
     {
         army.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn1 == 5)
+    if (weaponRandom == 5)
     {
         army.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army.CanWrithe = false;
     army.Task.CruiseWithVehicle(army.CurrentVehicle, 15);
     army.DrivingStyle = DrivingStyle.IgnoreLights;
-    MarkAfterTime((Entity)army);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army, false });
-    Ped army2 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army, false);
+    Ped army2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army2.LodDistance = 165;
     army2.SetIntoVehicle(veh, VehicleSeat.Passenger);
     army2.FiringPattern = FiringPattern.FullAuto;
     army2.RelationshipGroup = WM.armyGroup;
-    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn2 == 1)
+    int weaponRandom2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom2 == 1)
     {
         army2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn2 == 2)
+    if (weaponRandom2 == 2)
     {
         army2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn2 == 3)
+    if (weaponRandom2 == 3)
     {
         army2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn2 == 4)
+    if (weaponRandom2 == 4)
     {
         army2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn2 == 5)
+    if (weaponRandom2 == 5)
     {
         army2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army2.CanWrithe = false;
-    MarkAfterTime((Entity)army2);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army2, false });
+    MarkAfterTime(army2);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army2, false);
     veh.EngineRunning = true;
     veh.LightsOn = true;
     veh.Speed += 15;
-    MarkAfterTime((Entity)veh);
+    MarkAfterTime(veh);
 }
 private void CallTruck()
 {
 DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TRUCK", 3000, Color.Yellow);
-    Vehicle veh = World.CreateVehicle((Model)VehicleHash.Barracks, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -205f, 0f)));
+    Vehicle veh = World.CreateVehicle(VehicleHash.Barracks, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -205f, 0f)));
     veh.PlaceOnNextStreet();
     veh.LodDistance = 200;
     veh.PlaceOnGround();
     veh.Heading = Game.Player.Character.Heading;
-    Ped army = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    Ped army = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army.LodDistance = 165;
     army.SetIntoVehicle(veh, VehicleSeat.Driver);
     TaskDriveToPositionAndPatrolNear(army, Game.Player.Character.Position, 20);
     army.RelationshipGroup = WM.armyGroup;
-    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn1 == 1)
+    int weaponRandom = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom == 1)
     {
         army.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn1 == 2)
+    if (weaponRandom == 2)
     {
         army.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn1 == 3)
+    if (weaponRandom == 3)
     {
         army.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn1 == 4)
+    if (weaponRandom == 4)
     {
         army.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn1 == 5)
+    if (weaponRandom == 5)
     {
         army.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army.CanWrithe = false;
     army.Task.CruiseWithVehicle(army.CurrentVehicle, 15);
     army.DrivingStyle = DrivingStyle.IgnoreLights;
-    MarkAfterTime((Entity)army);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army, false });
-    Ped army2 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army, false);
+    Ped army2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army2.LodDistance = 165;
     army2.SetIntoVehicle(veh, VehicleSeat.Passenger);
     army2.RelationshipGroup = WM.armyGroup;
-    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn2 == 1)
+    int weaponRandom2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom2 == 1)
     {
         army2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn2 == 2)
+    if (weaponRandom2 == 2)
     {
         army2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn2 == 3)
+    if (weaponRandom2 == 3)
     {
         army2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn2 == 4)
+    if (weaponRandom2 == 4)
     {
         army2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn2 == 5)
+    if (weaponRandom2 == 5)
     {
         army2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army2.CanWrithe = false;
-    MarkAfterTime((Entity)army2);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army2, false });
-    Ped army3 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army2);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army2, false);
+    Ped army3 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army3.LodDistance = 165;
     army3.SetIntoVehicle(veh, VehicleSeat.LeftRear);
     army3.RelationshipGroup = WM.armyGroup;
-    int sn3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn3 == 1)
+    int weaponRandom3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom3 == 1)
     {
         army3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn3 == 2)
+    if (weaponRandom3 == 2)
     {
         army3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn3 == 3)
+    if (weaponRandom3 == 3)
     {
         army3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn3 == 4)
+    if (weaponRandom3 == 4)
     {
         army3.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn3 == 5)
+    if (weaponRandom3 == 5)
     {
         army3.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army3.CanWrithe = false;
-    MarkAfterTime((Entity)army3);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army3, false });
-    Ped army4 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army3);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army3, false);
+    Ped army4 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army4.LodDistance = 165;
     army4.SetIntoVehicle(veh, VehicleSeat.RightRear);
     army4.RelationshipGroup = WM.armyGroup;
-    int sn4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn4 == 1)
+    int weaponRandom4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom4 == 1)
     {
         army4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn4 == 2)
+    if (weaponRandom4 == 2)
     {
         army4.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn4 == 3)
+    if (weaponRandom4 == 3)
     {
         army4.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn4 == 4)
+    if (weaponRandom4 == 4)
     {
         army4.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn4 == 5)
+    if (weaponRandom4 == 5)
     {
         army4.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army4.CanWrithe = false;
-    MarkAfterTime((Entity)army4);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army4, false });
-    Ped army5 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army4);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army4, false);
+    Ped army5 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army5.LodDistance = 165;
     army5.SetIntoVehicle(veh, VehicleSeat.ExtraSeat1);
     army5.RelationshipGroup = WM.armyGroup;
-    int sn5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn5 == 1)
+    int weaponRandom5 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom5 == 1)
     {
         army5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn5 == 2)
+    if (weaponRandom5 == 2)
     {
         army5.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn5 == 3)
+    if (weaponRandom5 == 3)
     {
         army5.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn5 == 4)
+    if (weaponRandom5 == 4)
     {
         army5.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn5 == 5)
+    if (weaponRandom5 == 5)
     {
         army5.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army5.CanWrithe = false;
-    MarkAfterTime((Entity)army5);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army5, false });
-    Ped army6 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army5);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army5, false);
+    Ped army6 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army6.LodDistance = 165;
     army6.SetIntoVehicle(veh, VehicleSeat.ExtraSeat2);
     army6.RelationshipGroup = WM.armyGroup;
-    int sn6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn6 == 1)
+    int weaponRandom6 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom6 == 1)
     {
         army6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn6 == 2)
+    if (weaponRandom6 == 2)
     {
         army6.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn6 == 3)
+    if (weaponRandom6 == 3)
     {
         army6.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn6 == 4)
+    if (weaponRandom6 == 4)
     {
         army6.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn6 == 5)
+    if (weaponRandom6 == 5)
     {
         army6.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army6.CanWrithe = false;
-    MarkAfterTime((Entity)army6);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army6, false });
-    Ped army7 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army6);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army6, false);
+    Ped army7 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army7.LodDistance = 165;
     army7.SetIntoVehicle(veh, VehicleSeat.ExtraSeat3);
     army7.RelationshipGroup = WM.armyGroup;
-    int sn7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn7 == 1)
+    int weaponRandom7 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom7 == 1)
     {
         army7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn7 == 2)
+    if (weaponRandom7 == 2)
     {
         army7.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn7 == 3)
+    if (weaponRandom7 == 3)
     {
         army7.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn7 == 4)
+    if (weaponRandom7 == 4)
     {
         army7.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn7 == 5)
+    if (weaponRandom7 == 5)
     {
         army7.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army7.CanWrithe = false;
-    MarkAfterTime((Entity)army7);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army7, false });
-    Ped army8 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army7);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army7, false);
+    Ped army8 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army8.LodDistance = 165;
     army8.SetIntoVehicle(veh, VehicleSeat.ExtraSeat4);
     army8.RelationshipGroup = WM.armyGroup;
-    int sn8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn8 == 1)
+    int weaponRandom8 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom8 == 1)
     {
         army8.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn8 == 2)
+    if (weaponRandom8 == 2)
     {
         army8.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn8 == 3)
+    if (weaponRandom8 == 3)
     {
         army8.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn8 == 4)
+    if (weaponRandom8 == 4)
     {
         army8.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn8 == 5)
+    if (weaponRandom8 == 5)
     {
         army8.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army8.CanWrithe = false;
-    MarkAfterTime((Entity)army8);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army8, false });
+    MarkAfterTime(army8);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army8, false);
     veh.EngineRunning = true;
     veh.LightsOn = true;
     veh.Speed += 15;
-    MarkAfterTime((Entity)veh);
+    MarkAfterTime(veh);
 }
 private void CallTank()
 {
 DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED TANK", 3000, Color.Yellow);
-    Vehicle veh = World.CreateVehicle((Model)VehicleHash.Rhino, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -205f, 0f)));
+    Vehicle veh = World.CreateVehicle(VehicleHash.Rhino, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -205f, 0f)));
     veh.PlaceOnNextStreet();
     veh.LodDistance = 200;
     veh.PlaceOnGround();
     veh.Heading = Game.Player.Character.Heading;
-    Ped army = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    Ped army = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army.LodDistance = 165;
     army.SetIntoVehicle(veh, VehicleSeat.Driver);
     TaskDriveToPositionAndPatrolNear(army, Game.Player.Character.Position, 15f);
     army.RelationshipGroup = WM.armyGroup;
-    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn1 == 1)
+    int weaponRandom = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom == 1)
     {
         army.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn1 == 2)
+    if (weaponRandom == 2)
     {
         army.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn1 == 3)
+    if (weaponRandom == 3)
     {
         army.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn1 == 4)
+    if (weaponRandom == 4)
     {
         army.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn1 == 5)
+    if (weaponRandom == 5)
     {
         army.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army.CanWrithe = false;
     army.Task.CruiseWithVehicle(army.CurrentVehicle, 15);
     army.DrivingStyle = DrivingStyle.IgnoreLights;
-    MarkAfterTime((Entity)army);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army, false });
-    Ped army2 = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    MarkAfterTime(army);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army, false);
+    Ped army2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army2.LodDistance = 165;
     army2.SetIntoVehicle(veh, VehicleSeat.Passenger);
     army2.FiringPattern = FiringPattern.BurstFireTank;
     army2.RelationshipGroup = WM.armyGroup;
-    int sn2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn2 == 1)
+    int weaponRandom2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom2 == 1)
     {
         army2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn2 == 2)
+    if (weaponRandom2 == 2)
     {
         army2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn2 == 3)
+    if (weaponRandom2 == 3)
     {
         army2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn2 == 4)
+    if (weaponRandom2 == 4)
     {
         army2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn2 == 5)
+    if (weaponRandom2 == 5)
     {
         army2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army2.CanWrithe = false;
-    MarkAfterTime((Entity)army2);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army2, false });
+    MarkAfterTime(army2);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army2, false);
     veh.EngineRunning = true;
     veh.LightsOn = true;
     veh.Speed += 15;
-    MarkAfterTime((Entity)veh);
+    MarkAfterTime(veh);
 }
 private void CallMissile()
 {
 DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED MISSILE", 3000, Color.Yellow);
-    Vehicle chinook = World.CreateVehicle((Model)VehicleHash.Strikeforce, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -305f, 0f)));
-    chinook.Position = new Vector3(chinook.Position.X, chinook.Position.Y, chinook.Position.Z + 55f);
-    chinook.LodDistance = 750;
-    chinook.Heading = GameplayCamera.Rotation.Z;
-    Ped army = World.CreatePed((Model)"s_m_y_marine_03", Vector3.Zero);
+    Vehicle strikeforce = World.CreateVehicle(VehicleHash.Strikeforce, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -305f, 0f)));
+    strikeforce.Position = new Vector3(strikeforce.Position.X, strikeforce.Position.Y, strikeforce.Position.Z + 55f);
+    strikeforce.LodDistance = 750;
+    strikeforce.Heading = GameplayCamera.Rotation.Z;
+    Ped army = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
     army.LodDistance = 165;
-    army.SetIntoVehicle(chinook, VehicleSeat.Driver);
+    army.SetIntoVehicle(strikeforce, VehicleSeat.Driver);
     army.FiringPattern = FiringPattern.FullAuto;
     army.RelationshipGroup = WM.armyGroup;
-    int sn1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 1, 6 });
-    if (sn1 == 1)
+    int weaponRandom = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+    if (weaponRandom == 1)
     {
         army.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
     }
-    if (sn1 == 2)
+    if (weaponRandom == 2)
     {
         army.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
     }
-    if (sn1 == 3)
+    if (weaponRandom == 3)
     {
         army.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
     }
-    if (sn1 == 4)
+    if (weaponRandom == 4)
     {
         army.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
     }
-    if (sn1 == 5)
+    if (weaponRandom == 5)
     {
         army.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
     }
     army.CanWrithe = false;
     army.Task.CruiseWithVehicle(army.CurrentVehicle, 15);
     army.DrivingStyle = DrivingStyle.IgnoreLights;
-    MarkAfterTime((Entity)army);
-    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), new InputArgument[] { army, false });
-    chinook.EngineRunning = true;
-    chinook.LightsOn = true;
-    chinook.Speed += 55;
-    AddRealisticCrash(chinook);
-    CreateInvisiblePedsForMissileAttack(chinook);
-    AddSciptFlyToPlane(chinook);
-    MarkAfterTime((Entity)chinook);
+    MarkAfterTime(army);
+    Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), army, false);
+    strikeforce.EngineRunning = true;
+    strikeforce.LightsOn = true;
+    strikeforce.Speed += 55;
+    AddRealisticCrash(strikeforce);
+    CreateInvisiblePedsForMissileAttack(strikeforce);
+    AddSciptFlyToPlane(strikeforce);
+    MarkAfterTime(strikeforce);
 }
 private void CallAirdropAmmo()
 {
     DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED AIRDROP WITH AMMO", 3000, Color.Yellow);
-    int ammoCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, new InputArgument[] { 300, 2000 });
+    int ammoCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 300, 2000);
     long timer = 0L;
     Vector3 callPosition = Game.Player.Character.Position;
     Prop airDrop = null;
     Prop airDropParachute = null;
     bool dropped = false;
-    Vehicle plane = World.CreateVehicle((Model)VehicleHash.Titan, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -698f, 0f)));
+    Vehicle plane = World.CreateVehicle(VehicleHash.Titan, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, -698f, 0f)));
     plane.LodDistance = 1000;
     plane.Heading = GameplayCamera.Rotation.Z;
     plane.Position = new Vector3(plane.Position.X, plane.Position.Y, plane.Position.Z + 125f);
@@ -464,14 +464,14 @@ private void CallAirdropAmmo()
     {
         if (plane.Position.DistanceTo2D(callPosition) <= 3 && !dropped && airDrop == null)
         {
-            airDrop = World.CreateProp((Model)"prop_lev_crate_01", plane.GetOffsetInWorldCoords(new Vector3(0f, -10f, 0f)), new Vector3(0f, 0f, plane.Heading), false, false);
+            airDrop = World.CreateProp("prop_lev_crate_01", plane.GetOffsetInWorldCoords(new Vector3(0f, -10f, 0f)), new Vector3(0f, 0f, plane.Heading), false, false);
             airDrop.HasCollision = true;
             airDrop.FreezePosition = true;
             airDrop.LodDistance = 1000;
-            airDropParachute = World.CreateProp((Model)"p_parachute1_mp_dec", plane.GetOffsetInWorldCoords(new Vector3(0f, -10f, 0f)), new Vector3(0f, 0f, plane.Heading), false, false);
+            airDropParachute = World.CreateProp("p_parachute1_mp_dec", plane.GetOffsetInWorldCoords(new Vector3(0f, -10f, 0f)), new Vector3(0f, 0f, plane.Heading), false, false);
             airDropParachute.HasCollision = false;
             airDrop.FreezePosition = true;
-            airDropParachute.AttachTo((Entity)airDrop, 0, new Vector3(0f, 0f, 1.75f), new Vector3(0f, 0f, airDrop.Heading));
+            airDropParachute.AttachTo(airDrop, 0, new Vector3(0f, 0f, 1.75f), new Vector3(0f, 0f, airDrop.Heading));
             airDropParachute.LodDistance = 1000;
         }
         if (airDrop != null)
