@@ -42,11 +42,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped1, 100);
                 ped1.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped1.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped1.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped1.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped1.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped1.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped1.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped1.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped1.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped1.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped1.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped1.CanWrithe = false;
                 MarkAfterTime(ped1);
@@ -60,11 +60,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped2, 100);
                 ped2.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped2.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped2.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped2.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped2.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped2.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped2.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped2.CanWrithe = false;
                 MarkAfterTime(ped2);
@@ -78,11 +78,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped3, 100);
                 ped3.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped3.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped3.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped3.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped3.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped3.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped3.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped3.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped3.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped3.CanWrithe = false;
                 MarkAfterTime(ped3);
@@ -96,11 +96,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped4, 100);
                 ped4.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped4.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped4.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped4.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped4.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped4.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped4.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped4.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped4.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped4.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped4.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped4.CanWrithe = false;
                 MarkAfterTime(ped4);
@@ -116,13 +116,13 @@ public class WM_spawn_bandits_soldiers2 : Script
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
                 if (randomWeapon == 1)
                 {
-                    ped5.Weapons.Give((WeaponHash)0x394F415C, 999, false, true);
-                    ped5.Weapons.Give(unchecked((WeaponHash)0xB1CA77B1), 2, true, true);
+                    ped5.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, false, true);
+                    ped5.Weapons.Give(WeaponHash.RPG, 2, true, true);
                 }
-                else if (randomWeapon == 2) ped5.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped5.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped5.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped5.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                else if (randomWeapon == 2) ped5.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped5.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped5.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped5.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped5.CanWrithe = false;
                 MarkAfterTime(ped5);
@@ -136,11 +136,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped6, 100);
                 ped6.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped6.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped6.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped6.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped6.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped6.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped6.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped6.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped6.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped6.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped6.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped6.CanWrithe = false;
                 MarkAfterTime(ped6);
@@ -154,11 +154,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped7, 100);
                 ped7.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped7.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped7.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped7.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped7.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped7.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped7.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped7.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped7.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped7.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped7.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped7.CanWrithe = false;
                 MarkAfterTime(ped7);
@@ -172,11 +172,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped8, 100);
                 ped8.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped8.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped8.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped8.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped8.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped8.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped8.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped8.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped8.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped8.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped8.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped8.CanWrithe = false;
                 MarkAfterTime(ped8);
@@ -190,11 +190,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped9, 100);
                 ped9.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped9.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped9.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped9.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped9.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped9.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped9.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped9.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped9.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped9.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped9.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped9.CanWrithe = false;
                 MarkAfterTime(ped9);
@@ -208,11 +208,11 @@ public class WM_spawn_bandits_soldiers2 : Script
                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped10, 100);
                 ped10.RelationshipGroup = WM.banditsGroup;
                 int randomWeapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                if (randomWeapon == 1) ped10.Weapons.Give((WeaponHash)0x394F415C, 999, true, true);
-                else if (randomWeapon == 2) ped10.Weapons.Give(unchecked((WeaponHash)0x969C3D67), 999, true, true);
-                else if (randomWeapon == 3) ped10.Weapons.Give(unchecked((WeaponHash)0xEFE7E2DF), 999, true, true);
-                else if (randomWeapon == 4) ped10.Weapons.Give((WeaponHash)0x05FC3C11, 999, true, true);
-                else if (randomWeapon == 5) ped10.Weapons.Give(unchecked((WeaponHash)0xE284C527), 999, true, true);
+                if (randomWeapon == 1) ped10.Weapons.Give(WeaponHash.AssaultrifleMk2, 999, true, true);
+                else if (randomWeapon == 2) ped10.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+                else if (randomWeapon == 3) ped10.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+                else if (randomWeapon == 4) ped10.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+                else if (randomWeapon == 5) ped10.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
 
                 ped10.CanWrithe = false;
                 MarkAfterTime(ped10);
