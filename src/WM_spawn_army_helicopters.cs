@@ -39,7 +39,7 @@ public class WM_spawn_army_helicopters : Script
                 driver.RelationshipGroup = WM.armyGroup;
                 driver.CanWrithe = false;
                 driver.Task.DriveTo(helicopter1, driver.GetOffsetInWorldCoords(new Vector3(0, 999.0f, 0)), 0, 25);
-                driver.DrivingStyle = (DrivingStyle)1074528293;
+                driver.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(driver);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, driver, false);
                 var passenger1 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
@@ -49,7 +49,7 @@ public class WM_spawn_army_helicopters : Script
                 passenger1.Task.Wait(9999999);
                 passenger1.RelationshipGroup = WM.armyGroup;
                 passenger1.CanWrithe = false;
-                passenger1.DrivingStyle = (DrivingStyle)1074528293;
+                passenger1.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(passenger1);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, passenger1, false);
                 var passenger2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
@@ -59,7 +59,7 @@ public class WM_spawn_army_helicopters : Script
                 passenger2.Task.Wait(9999999);
                 passenger2.RelationshipGroup = WM.armyGroup;
                 passenger2.CanWrithe = false;
-                passenger2.DrivingStyle = (DrivingStyle)1074528293;
+                passenger2.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(passenger2);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, passenger2, false);
                 ChangeLodDistanceAfterTime(helicopter1);
@@ -85,7 +85,7 @@ public class WM_spawn_army_helicopters : Script
                 driver.RelationshipGroup = WM.armyGroup;
                 driver.CanWrithe = false;
                 driver.Task.DriveTo(helicopter2, driver.GetOffsetInWorldCoords(new Vector3(0, 999.0f, 0)), 0, 25);
-                driver.DrivingStyle = (DrivingStyle)1074528293;
+                driver.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(driver);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, driver, false);
                 var passenger1 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
@@ -95,7 +95,7 @@ public class WM_spawn_army_helicopters : Script
                 passenger1.Task.Wait(9999999);
                 passenger1.RelationshipGroup = WM.armyGroup;
                 passenger1.CanWrithe = false;
-                passenger1.DrivingStyle = (DrivingStyle)1074528293;
+                passenger1.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(passenger1);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, passenger1, false);
                 var passenger2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
@@ -105,7 +105,7 @@ public class WM_spawn_army_helicopters : Script
                 passenger2.Task.Wait(9999999);
                 passenger2.RelationshipGroup = WM.armyGroup;
                 passenger2.CanWrithe = false;
-                passenger2.DrivingStyle = (DrivingStyle)1074528293;
+                passenger2.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(passenger2);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, passenger2, false);
                 ChangeLodDistanceAfterTime(helicopter2);
@@ -131,7 +131,7 @@ public class WM_spawn_army_helicopters : Script
                 driver.RelationshipGroup = WM.armyGroup;
                 driver.CanWrithe = false;
                 driver.Task.DriveTo(helicopter3, driver.GetOffsetInWorldCoords(new Vector3(0, 999.0f, 0)), 0, 25);
-                driver.DrivingStyle = (DrivingStyle)1074528293;
+                driver.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(driver);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, driver, false);
                 var passenger1 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
@@ -141,7 +141,7 @@ public class WM_spawn_army_helicopters : Script
                 passenger1.Task.Wait(9999999);
                 passenger1.RelationshipGroup = WM.armyGroup;
                 passenger1.CanWrithe = false;
-                passenger1.DrivingStyle = (DrivingStyle)1074528293;
+                passenger1.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(passenger1);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, passenger1, false);
                 var passenger2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
@@ -151,7 +151,7 @@ public class WM_spawn_army_helicopters : Script
                 passenger2.Task.Wait(9999999);
                 passenger2.RelationshipGroup = WM.armyGroup;
                 passenger2.CanWrithe = false;
-                passenger2.DrivingStyle = (DrivingStyle)1074528293;
+                passenger2.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(passenger2);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, passenger2, false);
                 ChangeLodDistanceAfterTime(helicopter3);

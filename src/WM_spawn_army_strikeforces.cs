@@ -41,7 +41,7 @@ public class WM_spawn_army_strikeforces : Script
                 driver.RelationshipGroup = WM.armyGroup;
                 driver.CanWrithe = false;
                 driver.Task.DriveTo(plane1, driver.GetOffsetInWorldCoords(new Vector3(0, 999.0f, 0)), 0, 25);
-                driver.DrivingStyle = (DrivingStyle)1074528293;
+                driver.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(driver);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, driver, false);
                 ChangeLodDistanceAfterTime(plane1);
@@ -69,7 +69,7 @@ public class WM_spawn_army_strikeforces : Script
                 driver.RelationshipGroup = WM.armyGroup;
                 driver.CanWrithe = false;
                 driver.Task.DriveTo(plane2, driver.GetOffsetInWorldCoords(new Vector3(0, 999.0f, 0)), 0, 25);
-                driver.DrivingStyle = (DrivingStyle)1074528293;
+                driver.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(driver);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, driver, false);
                 ChangeLodDistanceAfterTime(plane2);
@@ -97,7 +97,7 @@ public class WM_spawn_army_strikeforces : Script
                 driver.RelationshipGroup = WM.armyGroup;
                 driver.CanWrithe = false;
                 driver.Task.DriveTo(plane3, driver.GetOffsetInWorldCoords(new Vector3(0, 999.0f, 0)), 0, 25);
-                driver.DrivingStyle = (DrivingStyle)1074528293;
+                driver.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(driver);
                 Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, driver, false);
                 ChangeLodDistanceAfterTime(plane3);

@@ -43,7 +43,7 @@ public class WM_spawn_army_strikeforces2 : Script
                 pilot.RelationshipGroup = WM.armyGroup;
                 pilot.CanWrithe = false;
                 pilot.Task.DriveTo(plane1, pilot.GetOffsetInWorldCoords(new Vector3(0, 999, 0)), 0, 25f);
-                pilot.DrivingStyle = (DrivingStyle)1074528293;
+                pilot.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(pilot);
                 Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), pilot, false);
                 ChangeLodDistanceAfterTime(plane1);
@@ -72,7 +72,7 @@ public class WM_spawn_army_strikeforces2 : Script
                 pilot.RelationshipGroup = WM.armyGroup;
                 pilot.CanWrithe = false;
                 pilot.Task.DriveTo(plane2, pilot.GetOffsetInWorldCoords(new Vector3(0, 999, 0)), 0, 25f);
-                pilot.DrivingStyle = (DrivingStyle)1074528293;
+                pilot.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(pilot);
                 Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), pilot, false);
                 ChangeLodDistanceAfterTime(plane2);
@@ -101,7 +101,7 @@ public class WM_spawn_army_strikeforces2 : Script
                 pilot.RelationshipGroup = WM.armyGroup;
                 pilot.CanWrithe = false;
                 pilot.Task.DriveTo(plane3, pilot.GetOffsetInWorldCoords(new Vector3(0, 999, 0)), 0, 25f);
-                pilot.DrivingStyle = (DrivingStyle)1074528293;
+                pilot.DrivingStyle = DrivingStyle.Rushed;
                 MarkAfterTime(pilot);
                 Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), pilot, false);
                 ChangeLodDistanceAfterTime(plane3);

@@ -39,7 +39,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						driver.RelationshipGroup = WM.banditsGroup;
 						driver.CanWrithe = false;
 						driver.Task.DriveTo(helicopter1, driver.GetOffsetInWorldCoords(new Vector3(0, 999, 0)), 0, 25);
-						driver.DrivingStyle = (DrivingStyle)1074528293;
+						driver.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(driver);
 
 						Ped passenger1 = World.CreatePed("s_m_y_blackops_02", new Vector3(0, 0, 0));
@@ -49,7 +49,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						passenger1.Task.Wait(9999999);
 						passenger1.RelationshipGroup = WM.banditsGroup;
 						passenger1.CanWrithe = false;
-						passenger1.DrivingStyle = (DrivingStyle)1074528293;
+						passenger1.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(passenger1);
 
 						Ped passenger2 = World.CreatePed("s_m_y_blackops_03", new Vector3(0, 0, 0));
@@ -59,7 +59,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						passenger2.Task.Wait(9999999);
 						passenger2.RelationshipGroup = WM.banditsGroup;
 						passenger2.CanWrithe = false;
-						passenger2.DrivingStyle = (DrivingStyle)1074528293;
+						passenger2.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(passenger2);
 
 						ChangeLodDistanceAfterTime(helicopter1);
@@ -84,7 +84,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						driver.RelationshipGroup = WM.banditsGroup;
 						driver.CanWrithe = false;
 						driver.Task.DriveTo(helicopter2, driver.GetOffsetInWorldCoords(new Vector3(0, 999, 0)), 0, 25);
-						driver.DrivingStyle = (DrivingStyle)1074528293;
+						driver.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(driver);
 
 						Ped passenger1 = World.CreatePed("s_m_y_blackops_02", new Vector3(0, 0, 0));
@@ -94,7 +94,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						passenger1.Task.Wait(9999999);
 						passenger1.RelationshipGroup = WM.banditsGroup;
 						passenger1.CanWrithe = false;
-						passenger1.DrivingStyle = (DrivingStyle)1074528293;
+						passenger1.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(passenger1);
 
 						Ped passenger2 = World.CreatePed("s_m_y_blackops_03", new Vector3(0, 0, 0));
@@ -104,7 +104,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						passenger2.Task.Wait(9999999);
 						passenger2.RelationshipGroup = WM.banditsGroup;
 						passenger2.CanWrithe = false;
-						passenger2.DrivingStyle = (DrivingStyle)1074528293;
+						passenger2.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(passenger2);
 
 						ChangeLodDistanceAfterTime(helicopter2);
@@ -129,7 +129,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						driver.RelationshipGroup = WM.banditsGroup;
 						driver.CanWrithe = false;
 						driver.Task.DriveTo(helicopter3, driver.GetOffsetInWorldCoords(new Vector3(0, 999, 0)), 0, 25);
-						driver.DrivingStyle = (DrivingStyle)1074528293;
+						driver.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(driver);
 
 						Ped passenger1 = World.CreatePed("s_m_y_blackops_02", new Vector3(0, 0, 0));
@@ -139,7 +139,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						passenger1.Task.Wait(9999999);
 						passenger1.RelationshipGroup = WM.banditsGroup;
 						passenger1.CanWrithe = false;
-						passenger1.DrivingStyle = (DrivingStyle)1074528293;
+						passenger1.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(passenger1);
 
 						Ped passenger2 = World.CreatePed("s_m_y_blackops_03", new Vector3(0, 0, 0));
@@ -149,7 +149,7 @@ public class WM_spawn_bandits_helicopters2 : Script
 						passenger2.Task.Wait(9999999);
 						passenger2.RelationshipGroup = WM.banditsGroup;
 						passenger2.CanWrithe = false;
-						passenger2.DrivingStyle = (DrivingStyle)1074528293;
+						passenger2.DrivingStyle = DrivingStyle.Rushed;
 						MarkAfterTime(passenger2);
 
 						ChangeLodDistanceAfterTime(helicopter3);

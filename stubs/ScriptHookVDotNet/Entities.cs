@@ -10,7 +10,7 @@ namespace GTA
 {
     public enum Relationship { Companion, Respect, Like, Neutral, Dislike, Hate }
     public enum VehicleSeat { Any = -2, Driver = -1, Passenger = 0, RightFront = 0, LeftRear = 1, RightRear = 2, ExtraSeat1, ExtraSeat2, ExtraSeat3, ExtraSeat4, ExtraSeat5 }
-    public enum DrivingStyle { Normal, IgnoreLights, Rushed }
+    public enum DrivingStyle { Normal, IgnoreLights, Rushed = 1074528293 }
     public enum FiringPattern { Default, BurstFire, BurstFireTank, FullAuto }
     public enum VehicleClass { OffRoad, Military, Helicopters, Planes }
     public enum VehicleLandingGear { Deployed, Closing, Opening, Retracted }
