@@ -66,24 +66,24 @@ public class WM_spawn_army_jeeps2 : Script
                     ped1.SetIntoVehicle(jeep1, VehicleSeat.Driver);
                     ped1.RelationshipGroup = WM.armyGroup;
 
-                    int _random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (_random == 1)
+                    int weapon1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (weapon1 == 1)
                     {
                         ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (_random == 2)
+                    else if (weapon1 == 2)
                     {
                         ped1.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (_random == 3)
+                    else if (weapon1 == 3)
                     {
                         ped1.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (_random == 4)
+                    else if (weapon1 == 4)
                     {
                         ped1.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (_random == 5)
+                    else if (weapon1 == 5)
                     {
                         ped1.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
@@ -103,24 +103,24 @@ public class WM_spawn_army_jeeps2 : Script
                     ped2.SetIntoVehicle(jeep1, VehicleSeat.Passenger);
                     ped2.RelationshipGroup = WM.armyGroup;
 
-                    int __random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (__random == 1)
+                    int weapon2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (weapon2 == 1)
                     {
                         ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (__random == 2)
+                    else if (weapon2 == 2)
                     {
                         ped2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (__random == 3)
+                    else if (weapon2 == 3)
                     {
                         ped2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (__random == 4)
+                    else if (weapon2 == 4)
                     {
                         ped2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (__random == 5)
+                    else if (weapon2 == 5)
                     {
                         ped2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
@@ -138,24 +138,24 @@ public class WM_spawn_army_jeeps2 : Script
                     ped3.SetIntoVehicle(jeep1, VehicleSeat.LeftRear);
                     ped3.RelationshipGroup = WM.armyGroup;
 
-                    int ___random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (___random == 1)
+                    int weapon3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (weapon3 == 1)
                     {
                         ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (___random == 2)
+                    else if (weapon3 == 2)
                     {
                         ped3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (___random == 3)
+                    else if (weapon3 == 3)
                     {
                         ped3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (___random == 4)
+                    else if (weapon3 == 4)
                     {
                         ped3.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (___random == 5)
+                    else if (weapon3 == 5)
                     {
                         ped3.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
@@ -173,24 +173,24 @@ public class WM_spawn_army_jeeps2 : Script
                     ped4.SetIntoVehicle(jeep1, VehicleSeat.RightRear);
                     ped4.RelationshipGroup = WM.armyGroup;
 
-                    int ____random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-                    if (____random == 1)
+                    int weapon4 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+                    if (weapon4 == 1)
                     {
                         ped4.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
                     }
-                    else if (____random == 2)
+                    else if (weapon4 == 2)
                     {
                         ped4.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
                     }
-                    else if (____random == 3)
+                    else if (weapon4 == 3)
                     {
                         ped4.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
                     }
-                    else if (____random == 4)
+                    else if (weapon4 == 4)
                     {
                         ped4.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
                     }
-                    else if (____random == 5)
+                    else if (weapon4 == 5)
                     {
                         ped4.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
                     }
