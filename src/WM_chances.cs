@@ -5,9 +5,7 @@ using GTA.Math;
 using GTA.Native;
 using System;
 using System.Windows.Forms;
-using System.CodeDom;
 using System.Linq;
-    #region WM_chances()
 public class WM_chances : Script
 {
     public static int intervalUpdate = 2500;
@@ -78,8 +76,8 @@ public class WM_chances : Script
                 timerUpdate = Game.GameTime + intervalUpdate;
                 intervalUpdate = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, WM.minSpawnInterval, WM.maxSpawnInterval);
 
-                Vector3 V = Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f));
-                Vector3 V2 = Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f));
+                Vector3 soldiersSpawnPoint = Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 170f, 0f));
+                Vector3 vehiclesSpawnPoint = Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f));
 
                 #region optimizedSpawnMode == false
                 if (WM.optimizedSpawnMode == false)
@@ -87,13 +85,13 @@ public class WM_chances : Script
                     if (Game.IsPaused == false)
                     {
 
-                        if (V.DistanceTo(Game.Player.Character.Position) >= 168f && Game.Player.Character.HeightAboveGround <= 30f)
+                        if (soldiersSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 168f && Game.Player.Character.HeightAboveGround <= 30f)
                         {
                             chanceArmySoldiers = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                             chanceArmySoldiers2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                         }
 
-                        if (V2.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f)
+                        if (vehiclesSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f)
                         {
                             chanceArmyJeeps = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                             chanceArmyJeeps2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
@@ -111,14 +109,14 @@ public class WM_chances : Script
                         chanceArmyLazers2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                         chanceArmyTitans = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
 
-                        if (V.DistanceTo(Game.Player.Character.Position) >= 168f && Game.Player.Character.HeightAboveGround <= 30f)
+                        if (soldiersSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 168f && Game.Player.Character.HeightAboveGround <= 30f)
                         {
                             chanceBanditsSoldiers = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                             chanceBanditsSoldiers2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                             chanceBanditsSoldiers3 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                         }
 
-                        if (V2.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f)
+                        if (vehiclesSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f)
                         {
                             chanceBanditsJeeps = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                             chanceBanditsJeeps2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
@@ -145,7 +143,7 @@ public class WM_chances : Script
                         Ped[] allPeds = World.GetAllPeds();
                         Vehicle[] allVehicles = World.GetAllVehicles();
 
-                        if (V.DistanceTo(Game.Player.Character.Position) >= 168f && Game.Player.Character.HeightAboveGround <= 30f)
+                        if (soldiersSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 168f && Game.Player.Character.HeightAboveGround <= 30f)
                         {
                             if (totalSpawnedArmyEntity != maxTotalSpawnedArmyEntity && allPeds.Count() <= 20)
                             {
@@ -158,7 +156,7 @@ public class WM_chances : Script
                             }
                         }
 
-                        if (V2.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f)
+                        if (vehiclesSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f)
                         {
                             if (totalSpawnedArmyEntity != maxTotalSpawnedArmyEntity && allVehicles.Count() <= 10)
                             {
@@ -226,7 +224,7 @@ public class WM_chances : Script
                             chanceArmyTitans = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                         }
 
-                        if (V.DistanceTo(Game.Player.Character.Position) >= 168f && Game.Player.Character.HeightAboveGround <= 30f)
+                        if (soldiersSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 168f && Game.Player.Character.HeightAboveGround <= 30f)
                         {
                             if (totalSpawnedBanditsEntity != maxTotalSpawnedBanditsEntity && allPeds.Count() <= 20)
                             {
@@ -249,7 +247,7 @@ public class WM_chances : Script
                             }
                         }
 
-                        if (V2.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f)
+                        if (vehiclesSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f)
                         {
                             if (totalSpawnedBanditsEntity != maxTotalSpawnedBanditsEntity && allVehicles.Count() <= 10)
                             {
@@ -305,7 +303,7 @@ public class WM_chances : Script
                         Ped[] allPeds = World.GetAllPeds();
                         Vehicle[] allVehicles = World.GetAllVehicles();
 
-                        if (V2.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f && totalSpawnedEvents != maxTotalSpawnedEvents && allVehicles.Count() <= 10)
+                        if (vehiclesSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f && totalSpawnedEvents != maxTotalSpawnedEvents && allVehicles.Count() <= 10)
                         {
                             chanceOtherEvents = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                         }
@@ -337,4 +335,3 @@ public class WM_chances : Script
     #endregion
 
 }
-#endregion

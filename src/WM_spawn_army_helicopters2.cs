@@ -1,8 +1,4 @@
 using System;
-using System.CodeDom;
-
-using System.Security.Principal;
-
 using System.Windows.Forms;
 using GTA;
 using GTA.Math;

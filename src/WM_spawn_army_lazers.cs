@@ -2,7 +2,6 @@ using GTA;
 using GTA.Math;
 using GTA.Native;
 using System;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 public class WM_spawn_army_lazers : Script
