@@ -1,5 +1,4 @@
 using System;
-using System.Threading.Tasks;
 using GTA;
 using GTA.Native;
 using GTA.Math;
@@ -35,9 +34,9 @@ public class WM_spawn_bandits_technicals2 : Script
             WM_chances.totalSpawnedBanditsEntity++;
             WM_chances.chanceBanditsTechnicals2 = 0;
 
-            int randomLocation = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
+            int technicalCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 3);
 
-         if (randomLocation >= 1)
+         if (technicalCount >= 1)
          {
 	        if(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)))) <= 50f)
 	        {
@@ -71,17 +70,17 @@ public class WM_spawn_bandits_technicals2 : Script
              ped1.SetIntoVehicle(jeep1, VehicleSeat.Driver);
              ped1.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckD = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-             if (weaponCheckD == 1)
+             int ped1Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+             if (ped1Weapon == 1)
              {
                 ped1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
-             } else if (weaponCheckD == 2) {
+             } else if (ped1Weapon == 2) {
                 ped1.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
-             } else if (weaponCheckD == 3) {
+             } else if (ped1Weapon == 3) {
                 ped1.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
-             } else if (weaponCheckD == 4) {
+             } else if (ped1Weapon == 4) {
                 ped1.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
-             } else if (weaponCheckD == 5) {
+             } else if (ped1Weapon == 5) {
                 ped1.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
              }
 
@@ -95,17 +94,17 @@ public class WM_spawn_bandits_technicals2 : Script
              ped2.SetIntoVehicle(jeep1, VehicleSeat.Passenger);
              ped2.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckD1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-             if (weaponCheckD1 == 1)
+             int ped2Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+             if (ped2Weapon == 1)
              {
                 ped2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
-             } else if (weaponCheckD1 == 2) {
+             } else if (ped2Weapon == 2) {
                 ped2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
-             } else if (weaponCheckD1 == 3) {
+             } else if (ped2Weapon == 3) {
                 ped2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
-             } else if (weaponCheckD1 == 4) {
+             } else if (ped2Weapon == 4) {
                 ped2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
-             } else if (weaponCheckD1 == 5) {
+             } else if (ped2Weapon == 5) {
                 ped2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
              }
 
@@ -117,17 +116,17 @@ public class WM_spawn_bandits_technicals2 : Script
              ped3.SetIntoVehicle(jeep1, VehicleSeat.LeftRear);
              ped3.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckD2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-             if (weaponCheckD2 == 1)
+             int ped3Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+             if (ped3Weapon == 1)
              {
                 ped3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
-             } else if (weaponCheckD2 == 2) {
+             } else if (ped3Weapon == 2) {
                 ped3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
-             } else if (weaponCheckD2 == 3) {
+             } else if (ped3Weapon == 3) {
                 ped3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
-             } else if (weaponCheckD2 == 4) {
+             } else if (ped3Weapon == 4) {
                 ped3.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
-             } else if (weaponCheckD2 == 5) {
+             } else if (ped3Weapon == 5) {
                 ped3.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
              }
 
@@ -141,7 +140,7 @@ public class WM_spawn_bandits_technicals2 : Script
             }
          }
 
-         if (randomLocation >= 2)
+         if (technicalCount >= 2)
          {
             if(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0f, 205f, 0f)))) <= 50f)
 	        {
@@ -175,17 +174,17 @@ public class WM_spawn_bandits_technicals2 : Script
              ped5.SetIntoVehicle(jeep2, VehicleSeat.Driver);
              ped5.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckE = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-             if (weaponCheckE == 1)
+             int ped5Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+             if (ped5Weapon == 1)
              {
                 ped5.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
-             } else if (weaponCheckE == 2) {
+             } else if (ped5Weapon == 2) {
                 ped5.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
-             } else if (weaponCheckE == 3) {
+             } else if (ped5Weapon == 3) {
                 ped5.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
-             } else if (weaponCheckE == 4) {
+             } else if (ped5Weapon == 4) {
                 ped5.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
-             } else if (weaponCheckE == 5) {
+             } else if (ped5Weapon == 5) {
                 ped5.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
              }
 
@@ -199,17 +198,17 @@ public class WM_spawn_bandits_technicals2 : Script
              ped6.SetIntoVehicle(jeep2, VehicleSeat.Passenger);
              ped6.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckE1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-             if (weaponCheckE1 == 1)
+             int ped6Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+             if (ped6Weapon == 1)
              {
                 ped6.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
-             } else if (weaponCheckE1 == 2) {
+             } else if (ped6Weapon == 2) {
                 ped6.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
-             } else if (weaponCheckE1 == 3) {
+             } else if (ped6Weapon == 3) {
                 ped6.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
-             } else if (weaponCheckE1 == 4) {
+             } else if (ped6Weapon == 4) {
                 ped6.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
-             } else if (weaponCheckE1 == 5) {
+             } else if (ped6Weapon == 5) {
                 ped6.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
              }
              ped6.CanWrithe = false;
@@ -220,17 +219,17 @@ public class WM_spawn_bandits_technicals2 : Script
              ped7.SetIntoVehicle(jeep2, VehicleSeat.LeftRear);
              ped7.RelationshipGroup = WM.banditsGroup;
 
-             int weaponCheckE2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
-             if (weaponCheckE2 == 1)
+             int ped7Weapon = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
+             if (ped7Weapon == 1)
              {
                 ped7.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
-             } else if (weaponCheckE2 == 2) {
+             } else if (ped7Weapon == 2) {
                 ped7.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
-             } else if (weaponCheckE2 == 3) {
+             } else if (ped7Weapon == 3) {
                 ped7.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
-             } else if (weaponCheckE2 == 4) {
+             } else if (ped7Weapon == 4) {
                 ped7.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
-             } else if (weaponCheckE2 == 5) {
+             } else if (ped7Weapon == 5) {
                 ped7.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
              }
 
