@@ -24,7 +24,7 @@ public class WM : Script
     public WM()
     {
         Tick += Events;
-        KeyDown += Start;
+        KeyDown += OnKeyDown;
     }
 
     private void Events(object sender, EventArgs e)
@@ -1461,7 +1461,7 @@ public class WM : Script
 
     public static bool disableCameraExplosionShake = false;
 
-    private void Start(object sender, KeyEventArgs e)
+    private void OnKeyDown(object sender, KeyEventArgs e)
     {
         if (e.KeyCode == Keys.F6 && WM_menu_ui.canDrawMenu)
         {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 public partial class WM_menu_ui : Script
 {
-    private void MouseEvents(object sender, EventArgs e)
+    private void DrawMenus(object sender, EventArgs e)
     {
         if (drawMenu == true)
         {

@@ -14,7 +14,7 @@ public partial class WM_menu_ui : Script
 
     public WM_menu_ui()
     {
-        Tick += MouseEvents;
+        Tick += DrawMenus;
         KeyDown += OnKeyDown;
         Aborted += OnAbort;
     }
