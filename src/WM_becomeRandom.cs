@@ -375,7 +375,6 @@ public class WM_becomeRandom : Script
     private void AddSciptFlyToHelicopter(Vehicle helicopter)
     {
         long timer = 0;
-        Vector3 fixedPos = helicopter.Position;
         float heading = helicopter.Heading;
         bool flyable = true;
         bool scripted = true;
@@ -389,8 +388,6 @@ public class WM_becomeRandom : Script
                     if (timer < Game.GameTime)
                     {
                         timer = Game.GameTime + 20;
-                        Vector3 curpos = helicopter.Position;
-                        Vector3 endpos = helicopter.Position;
                         helicopter.Speed = 25;
                         helicopter.Rotation = new Vector3(0, 0, heading);
                         if (helicopter.Driver != null && helicopter.Driver.IsAlive)
@@ -444,7 +441,6 @@ public class WM_becomeRandom : Script
     private void AddSciptFlyToPlane(Vehicle plane, float speed, bool easeSpeed)
     {
         long timer = 0;
-        Vector3 fixedPos = plane.Position;
         float heading = plane.Heading;
         float easedSpeed = 0;
         long easeTimer = 0;
@@ -455,8 +451,6 @@ public class WM_becomeRandom : Script
                 if (plane != null && plane.Health >= 1 && timer < Game.GameTime)
                 {
                     timer = Game.GameTime + 20;
-                    Vector3 curpos = plane.Position;
-                    Vector3 endpos = plane.Position;
                     plane.Speed = speed;
                     plane.EngineRunning = true;
                     plane.CurrentRPM += 5000;
@@ -472,8 +466,6 @@ public class WM_becomeRandom : Script
                     if (timer < Game.GameTime)
                     {
                         timer = Game.GameTime + 20;
-                        Vector3 curpos = plane.Position;
-                        Vector3 endpos = plane.Position;
                         plane.Speed = easedSpeed;
                         plane.EngineRunning = true;
                         plane.CurrentRPM += 5000;

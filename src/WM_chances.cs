@@ -300,7 +300,6 @@ public class WM_chances : Script
                     if (Game.IsPaused == false)
                     {
 
-                        Ped[] allPeds = World.GetAllPeds();
                         Vehicle[] allVehicles = World.GetAllVehicles();
 
                         if (vehiclesSpawnPoint.DistanceTo(Game.Player.Character.Position) >= 203f && Game.Player.Character.HeightAboveGround <= 30f && totalSpawnedEvents != maxTotalSpawnedEvents && allVehicles.Count() <= 10)

@@ -258,7 +258,6 @@ public partial class WM_menu_ui : Script
     private void AddSciptFlyToPlane(Vehicle plane)
     {
         long timer = 0;
-        Vector3 targetPos = plane.Position;
         float heading = plane.Heading;
 
         AddRealisticCrash(plane);
@@ -269,8 +268,6 @@ public partial class WM_menu_ui : Script
             if (plane != null && plane.Health >= 1 && timer < Game.GameTime)
             {
                 timer = Game.GameTime + 20;
-                targetPos = plane.Position;
-                Vector3 pos = plane.Position;
 
                 plane.Speed = 55f;
                 plane.EngineRunning = true;

@@ -171,8 +171,6 @@ public class WM_spawn_army_helicopters2 : Script
     private void AddSciptFlyToHelicopter(Vehicle helicopter)
     {
         long timer = 0;
-        Vector3 oldPos = helicopter.Position;
-        Vector3 newPos = helicopter.Position;
         float heading = helicopter.Heading;
         bool flyable = true;
         bool scripted = true;
@@ -187,8 +185,6 @@ public class WM_spawn_army_helicopters2 : Script
                     if (timer < Game.GameTime)
                     {
                         timer = Game.GameTime + 20;
-                        oldPos = helicopter.Position;
-                        newPos = helicopter.Position;
                         helicopter.Speed = 25f;
                         helicopter.Rotation = new Vector3(0f, 0f, heading);
                         if (helicopter.Driver != null && helicopter.Driver.IsAlive)

@@ -157,8 +157,7 @@ public class WM_spawn_army_lazers2 : Script
     {
         long timer = 0L;
 
-        Vector3 startPlanePos = plane.Position;
-        float heading = (float)plane.Heading;
+        float heading = plane.Heading;
         bool flyable = true;
         bool scripted = true;
         bool usingParachute = false;
@@ -177,12 +176,6 @@ public class WM_spawn_army_lazers2 : Script
                     if (timer < Game.GameTime)
                     {
                         timer = Game.GameTime + 20;
-
-                        // get pos prev tick
-                        Vector3 oldPos = plane.Position;
-
-                        // get pos this tick
-                        Vector3 newPos = plane.Position;
 
                         plane.Speed = 90f;
                         plane.Rotation = new Vector3(0f, 0f, heading);
@@ -225,7 +218,7 @@ public class WM_spawn_army_lazers2 : Script
 
                 if (plane != null && plane.Driver != null && plane.Driver.IsInCombat)
                 {
-                    heading = (float)plane.Heading;
+                    heading = plane.Heading;
                     scripted = false;
                 }
 

@@ -516,7 +516,7 @@ public class WM_spawn_bandits_soldiers : Script
 	void MarkAfterTime(Entity entity)
     {
 		// Mark the entity as no longer needed
-		long timer = Game.GameTime + (long)(3.99 * 1000);
+		long timer = Game.GameTime + 3990;
 		bool marked = false;
 		if (entity != null)
 			{
