@@ -24,9 +24,9 @@ public class WM_spawn_bandits_blockposts : Script
         {
             WM_chances.totalSpawnedBanditsEntity += 1;
             WM_chances.chanceBanditsBlockposts = 0;
-            int randomWep = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 1);
+            int blockpostCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 1);
             Vector3 spawnPlace = World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 170, 0)));
-            if (randomWep >= 1)
+            if (blockpostCount >= 1)
             {
                 ped1 = World.CreatePed("s_m_y_blackops_01", spawnPlace.Around(Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 8.0f, 30.0f)));
                 ped1.LodDistance = 165; //should be 165m
