@@ -33,11 +33,11 @@ public class WM_spawn_army_convoyJeeps : Script
 
             WM_chances.chanceArmyConvoyJeeps = 0;
 
-            int loopCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 1);
+            int convoyCount = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 1);
 
             int soldierWeapon;
 
-            if (loopCount >= 1)
+            if (convoyCount >= 1)
             {
                 if (GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 205.0f, 0.0f)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 205.0f, 0.0f)))) <= 50.0f)
                 {
@@ -215,7 +215,7 @@ public class WM_spawn_army_convoyJeeps : Script
                 }
             }
 
-            if (loopCount >= 1)
+            if (convoyCount >= 1)
             {
                 if (GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 205.0f, 0.0f)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 205.0f, 0.0f)))) <= 50.0f)
                 {
@@ -393,7 +393,7 @@ public class WM_spawn_army_convoyJeeps : Script
                 }
             }
 
-            if (loopCount >= 1)
+            if (convoyCount >= 1)
             {
                 if (GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 205.0f, 0.0f)).DistanceTo(World.GetNextPositionOnStreet(GameplayCamera.GetOffsetInWorldCoords(new Vector3(0.0f, 205.0f, 0.0f)))) <= 50.0f)
                 {

@@ -23,11 +23,11 @@ public class WM_spawn_army_strikeforces2 : Script
             WM_chances.totalSpawnedArmyEntity++;
             WM_chances.chanceArmyStrikeforces2 = 0;
 
-            int lazerSpawnDifficulty = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 4);
+            int howMuchPlanesSpawn = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 4);
 
-            if (lazerSpawnDifficulty >= 1)
+            if (howMuchPlanesSpawn >= 1)
             {
-                plane1 = World.CreateVehicle((VehicleHash)Game.GenerateHash("strikeforce"), GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 285, 0)));
+                plane1 = World.CreateVehicle(VehicleHash.Strikeforce, GameplayCamera.GetOffsetInWorldCoords(new Vector3(0, 285, 0)));
                 plane1.Heading = Function.Call<float>(Hash.GET_RANDOM_FLOAT_IN_RANGE, 0.0f, 360.0f);
                 plane1.LodDistance = 280;
                 plane1.Position = new Vector3(plane1.Position.X, plane1.Position.Y, World.GetGroundHeight(new Vector2(plane1.Position.X, plane1.Position.Y)) + 55);
@@ -54,9 +54,9 @@ public class WM_spawn_army_strikeforces2 : Script
                 plane1.MarkAsNoLongerNeeded();
             }
 
-            if (lazerSpawnDifficulty >= 2)
+            if (howMuchPlanesSpawn >= 2)
             {
-                plane2 = World.CreateVehicle((VehicleHash)Game.GenerateHash("strikeforce"), plane1.GetOffsetInWorldCoords(new Vector3(25, -25, 0)));
+                plane2 = World.CreateVehicle(VehicleHash.Strikeforce, plane1.GetOffsetInWorldCoords(new Vector3(25, -25, 0)));
                 plane2.Heading = plane1.Heading;
                 plane2.LodDistance = 280;
                 plane2.Position = new Vector3(plane2.Position.X, plane2.Position.Y, Game.Player.Character.Position.Z + 40);
@@ -83,9 +83,9 @@ public class WM_spawn_army_strikeforces2 : Script
                 plane2.MarkAsNoLongerNeeded();
             }
 
-            if (lazerSpawnDifficulty >= 3)
+            if (howMuchPlanesSpawn >= 3)
             {
-                plane3 = World.CreateVehicle((VehicleHash)Game.GenerateHash("strikeforce"), plane1.GetOffsetInWorldCoords(new Vector3(-25, -25, 0)));
+                plane3 = World.CreateVehicle(VehicleHash.Strikeforce, plane1.GetOffsetInWorldCoords(new Vector3(-25, -25, 0)));
                 plane3.Heading = plane1.Heading;
                 plane3.LodDistance = 280;
                 plane3.Position = new Vector3(plane3.Position.X, plane3.Position.Y, Game.Player.Character.Position.Z + 40);
