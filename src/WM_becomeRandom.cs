@@ -186,7 +186,7 @@ public class WM_becomeRandom : Script
                 helicopter1.EngineRunning = true;
                 helicopter1.LightsOn = true;
                 helicopter1.Speed = helicopter1.Speed + 25f;
-                AddSciptFlyToHelicopter(helicopter1);
+                AddScriptFlyToHelicopter(helicopter1);
                 MarkEntityAsNoLongerNeededAfterTime(helicopter1);
             }
             if (chance == 5)
@@ -269,16 +269,16 @@ public class WM_becomeRandom : Script
                 else if (random == 5) { ped1.Weapons.Give(WeaponHash.AssaultShotgun, 999, false, true); }
                 ped1.CanWrithe = false;
                 TaskJumpFromTitan(ped1, 2000, 6000, plane1);
-                MakeNoRagollIfNearWithVehicle(ped1, plane1);
+                MakeNoRagdollIfNearWithVehicle(ped1, plane1);
                 MarkEntityAsNoLongerNeededAfterTime(ped1);
-                MakeNoRagollIfNearWithVehicle(Game.Player.Character, plane1);
+                MakeNoRagdollIfNearWithVehicle(Game.Player.Character, plane1);
 
                 plane1.LodDistance = 1000;
                 plane1.EngineRunning = true;
                 plane1.LightsOn = true;
                 plane1.Speed = 0;
                 plane1.BreakDoor(VehicleDoor.Trunk);
-                AddSciptFlyToPlane(plane1, 30f, true);
+                AddScriptFlyToPlane(plane1, 30f, true);
                 MarkEntityAsNoLongerNeededAfterTime(plane1);
             }
             if (chance >= 9)
@@ -372,7 +372,7 @@ public class WM_becomeRandom : Script
         };
     }
 
-    private void AddSciptFlyToHelicopter(Vehicle helicopter)
+    private void AddScriptFlyToHelicopter(Vehicle helicopter)
     {
         long timer = 0;
         float heading = helicopter.Heading;
@@ -438,7 +438,7 @@ public class WM_becomeRandom : Script
 
 
 
-    private void AddSciptFlyToPlane(Vehicle plane, float speed, bool easeSpeed)
+    private void AddScriptFlyToPlane(Vehicle plane, float speed, bool easeSpeed)
     {
         long timer = 0;
         float heading = plane.Heading;
@@ -484,7 +484,7 @@ public class WM_becomeRandom : Script
     }
 
 
-    private void MakeNoRagollIfNearWithVehicle(Ped ped, Vehicle vehicle)
+    private void MakeNoRagdollIfNearWithVehicle(Ped ped, Vehicle vehicle)
     {
         bool maked = false;
         if (ped != null && vehicle != null)

@@ -86,7 +86,7 @@ public partial class WM_menu_ui : Script
         plane.Heading = GameplayCamera.Rotation.Z;
         plane.Position = new Vector3(plane.Position.X, plane.Position.Y, plane.Position.Z + 125);
         MarkAfterTime(plane, 18000);
-        AddSciptFlyToPlane(plane);
+        AddScriptFlyToPlane(plane);
         plane.HasCollision = true;
         plane.EngineRunning = true;
         plane.LightsOn = true;

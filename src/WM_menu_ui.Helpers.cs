@@ -255,7 +255,7 @@ public partial class WM_menu_ui : Script
             }
         };
     }
-    private void AddSciptFlyToPlane(Vehicle plane)
+    private void AddScriptFlyToPlane(Vehicle plane)
     {
         long timer = 0;
         float heading = plane.Heading;
@@ -629,109 +629,109 @@ public partial class WM_menu_ui : Script
         Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), driver, false);
         #endregion
         #region Passenger 1
-        Ped passeneger1 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
-        passeneger1.LodDistance = 165;
-        passeneger1.SetIntoVehicle(suv, VehicleSeat.Passenger);
-        passeneger1.RelationshipGroup = WM.armyGroup;
+        Ped passenger1 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+        passenger1.LodDistance = 165;
+        passenger1.SetIntoVehicle(suv, VehicleSeat.Passenger);
+        passenger1.RelationshipGroup = WM.armyGroup;
 
         random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
         if (random == 1)
         {
-            passeneger1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
+            passenger1.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
         }
 
         else if (random == 2)
         {
-            passeneger1.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+            passenger1.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
         }
 
         else if (random == 3)
         {
-            passeneger1.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+            passenger1.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
         }
 
         else if (random == 4)
         {
-            passeneger1.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+            passenger1.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
         }
         else if (random == 5)
         {
-            passeneger1.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
+            passenger1.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
         }
-        passeneger1.CanWrithe = false;
-        MarkAfterTime(passeneger1);
-        Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), passeneger1, false);
+        passenger1.CanWrithe = false;
+        MarkAfterTime(passenger1);
+        Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), passenger1, false);
         #endregion
         #region Passenger 2
-        Ped passeenger2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
-        passeenger2.LodDistance = 165;
-        passeenger2.SetIntoVehicle(suv, VehicleSeat.LeftRear);
-        passeenger2.RelationshipGroup = WM.armyGroup;
+        Ped passenger2 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+        passenger2.LodDistance = 165;
+        passenger2.SetIntoVehicle(suv, VehicleSeat.LeftRear);
+        passenger2.RelationshipGroup = WM.armyGroup;
 
         random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
         if (random == 1)
         {
-            passeenger2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
+            passenger2.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
         }
 
         else if (random == 2)
         {
-            passeenger2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+            passenger2.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
         }
 
         else if (random == 3)
         {
-            passeenger2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+            passenger2.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
         }
 
         else if (random == 4)
         {
-            passeenger2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+            passenger2.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
         }
         else if (random == 5)
         {
-            passeenger2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
+            passenger2.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
         }
-        passeenger2.CanWrithe = false;
-        MarkAfterTime(passeenger2);
-        Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), passeenger2, false);
+        passenger2.CanWrithe = false;
+        MarkAfterTime(passenger2);
+        Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), passenger2, false);
         #endregion
         #region Passenger 3
-        Ped passeenger3 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
-        passeenger3.LodDistance = 165;
-        passeenger3.SetIntoVehicle(suv, VehicleSeat.RightRear);
-        passeenger3.RelationshipGroup = WM.armyGroup;
+        Ped passenger3 = World.CreatePed("s_m_y_marine_03", Vector3.Zero);
+        passenger3.LodDistance = 165;
+        passenger3.SetIntoVehicle(suv, VehicleSeat.RightRear);
+        passenger3.RelationshipGroup = WM.armyGroup;
 
         random = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 1, 6);
 
         if (random == 1)
         {
-            passeenger3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
+            passenger3.Weapons.Give(WeaponHash.CarbineRifleMk2, 999, true, true);
         }
 
         else if (random == 2)
         {
-            passeenger3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
+            passenger3.Weapons.Give(WeaponHash.SpecialCarbineMk2, 999, true, true);
         }
 
         else if (random == 3)
         {
-            passeenger3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
+            passenger3.Weapons.Give(WeaponHash.AssaultSMG, 999, true, true);
         }
 
         else if (random == 4)
         {
-            passeenger3.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
+            passenger3.Weapons.Give(WeaponHash.SniperRifle, 999, true, true);
         }
         else if (random == 5)
         {
-            passeenger3.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
+            passenger3.Weapons.Give(WeaponHash.AssaultShotgun, 999, true, true);
         }
-        passeenger3.CanWrithe = false;
-        MarkAfterTime(passeenger3);
-        Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), passeenger3, false);
+        passenger3.CanWrithe = false;
+        MarkAfterTime(passenger3);
+        Function.Call(unchecked((Hash)0xBB03C38DD3FB7FFD), passenger3, false);
         #endregion
 
         suv.EngineRunning = true;

@@ -1004,7 +1004,7 @@ public partial class WM_menu_ui : Script
 
 
                     AddToSquad(spawnedTransportVehicle);
-                    AddSciptFlyToPlane(spawnedTransportVehicle);
+                    AddScriptFlyToPlane(spawnedTransportVehicle);
                     spawnedTransportVehicle.HasCollision = true;
                     spawnedTransportVehicle.EngineRunning = true;
                     spawnedTransportVehicle.LightsOn = true;

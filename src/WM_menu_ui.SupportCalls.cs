@@ -435,7 +435,7 @@ DrawWarningOnScreen("NOTIFICATION", "YOU SUCCESSFULLY CALLED MISSILE", 3000, Col
     strikeforce.Speed += 55;
     AddRealisticCrash(strikeforce);
     CreateInvisiblePedsForMissileAttack(strikeforce);
-    AddSciptFlyToPlane(strikeforce);
+    AddScriptFlyToPlane(strikeforce);
     MarkAfterTime(strikeforce);
 }
 private void CallAirdropAmmo()
@@ -452,7 +452,7 @@ private void CallAirdropAmmo()
     plane.Heading = GameplayCamera.Rotation.Z;
     plane.Position = new Vector3(plane.Position.X, plane.Position.Y, plane.Position.Z + 125f);
     MarkAfterTime(plane, 18000);
-    AddSciptFlyToPlane(plane);
+    AddScriptFlyToPlane(plane);
     plane.HasCollision = true;
     plane.EngineRunning = true;
     plane.LightsOn = true;

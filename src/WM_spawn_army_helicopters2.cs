@@ -72,7 +72,7 @@ public class WM_spawn_army_helicopters2 : Script
                 helicopter1.EngineRunning = true;
                 helicopter1.LightsOn = true;
                 helicopter1.Speed += 25f;
-                AddSciptFlyToHelicopter(helicopter1);
+                AddScriptFlyToHelicopter(helicopter1);
                 MarkAfterTime(helicopter1);
             }
             if (count >= 2)
@@ -117,7 +117,7 @@ public class WM_spawn_army_helicopters2 : Script
                 helicopter2.EngineRunning = true;
                 helicopter2.LightsOn = true;
                 helicopter2.Speed += 25f;
-                AddSciptFlyToHelicopter(helicopter2);
+                AddScriptFlyToHelicopter(helicopter2);
                 MarkAfterTime(helicopter2);
             }
             if (count >= 3)
@@ -162,13 +162,13 @@ public class WM_spawn_army_helicopters2 : Script
                 helicopter3.EngineRunning = true;
                 helicopter3.LightsOn = true;
                 helicopter3.Speed += 25f;
-                AddSciptFlyToHelicopter(helicopter3);
+                AddScriptFlyToHelicopter(helicopter3);
                 MarkAfterTime(helicopter3);
             }
         }
     }
 
-    private void AddSciptFlyToHelicopter(Vehicle helicopter)
+    private void AddScriptFlyToHelicopter(Vehicle helicopter)
     {
         long timer = 0;
         float heading = helicopter.Heading;

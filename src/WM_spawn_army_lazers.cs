@@ -50,7 +50,7 @@ public class WM_spawn_army_lazers : Script
                 plane1.EngineRunning = true;
                 plane1.LightsOn = true;
                 plane1.Speed = plane1.Speed + 90;
-                AddSciptFlyToPlane(plane1);
+                AddScriptFlyToPlane(plane1);
                 plane1.MarkAsNoLongerNeeded();
             }
 
@@ -79,7 +79,7 @@ public class WM_spawn_army_lazers : Script
                 plane2.EngineRunning = true;
                 plane2.LightsOn = true;
                 plane2.Speed = plane2.Speed + 90;
-                AddSciptFlyToPlane(plane2);
+                AddScriptFlyToPlane(plane2);
                 plane2.MarkAsNoLongerNeeded();
             }
 
@@ -108,13 +108,13 @@ public class WM_spawn_army_lazers : Script
                 plane3.EngineRunning = true;
                 plane3.LightsOn = true;
                 plane3.Speed = plane3.Speed + 90;
-                AddSciptFlyToPlane(plane3);
+                AddScriptFlyToPlane(plane3);
                 plane3.MarkAsNoLongerNeeded();
             }
         }
     }
 
-    private void AddSciptFlyToPlane(Vehicle plane)
+    private void AddScriptFlyToPlane(Vehicle plane)
     {
         long timer = 0;
         float heading = plane.Heading;

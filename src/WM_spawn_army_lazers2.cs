@@ -70,7 +70,7 @@ public class WM_spawn_army_lazers2 : Script
                 plane1.EngineRunning = true;
                 plane1.LightsOn = true;
                 plane1.Speed = plane1.Speed + 90f;
-                AddSciptFlyToPlane(plane1);
+                AddScriptFlyToPlane(plane1);
 
                 plane1.MarkAsNoLongerNeeded();
             }
@@ -108,7 +108,7 @@ public class WM_spawn_army_lazers2 : Script
                 plane2.EngineRunning = true;
                 plane2.LightsOn = true;
                 plane2.Speed = plane2.Speed + 90f;
-                AddSciptFlyToPlane(plane2);
+                AddScriptFlyToPlane(plane2);
 
                 plane2.MarkAsNoLongerNeeded();
             }
@@ -146,14 +146,14 @@ public class WM_spawn_army_lazers2 : Script
                 plane3.EngineRunning = true;
                 plane3.LightsOn = true;
                 plane3.Speed = plane3.Speed + 90f;
-                AddSciptFlyToPlane(plane3);
+                AddScriptFlyToPlane(plane3);
 
                 plane3.MarkAsNoLongerNeeded();
             }
         }
     }
 
-    private void AddSciptFlyToPlane(Vehicle plane)
+    private void AddScriptFlyToPlane(Vehicle plane)
     {
         long timer = 0L;
 

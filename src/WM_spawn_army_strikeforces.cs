@@ -49,7 +49,7 @@ public class WM_spawn_army_strikeforces : Script
                 plane1.EngineRunning = true;
                 plane1.LightsOn = true;
                 plane1.Speed = plane1.Speed + 55;
-                AddSciptFlyToPlane(plane1);
+                AddScriptFlyToPlane(plane1);
                 plane1.MarkAsNoLongerNeeded();
             }
             if (howMuchPlanesSpawn >= 2)
@@ -77,7 +77,7 @@ public class WM_spawn_army_strikeforces : Script
                 plane2.EngineRunning = true;
                 plane2.LightsOn = true;
                 plane2.Speed = plane2.Speed + 55;
-                AddSciptFlyToPlane(plane2);
+                AddScriptFlyToPlane(plane2);
                 plane2.MarkAsNoLongerNeeded();
             }
             if (howMuchPlanesSpawn >= 3)
@@ -105,13 +105,13 @@ public class WM_spawn_army_strikeforces : Script
                 plane3.EngineRunning = true;
                 plane3.LightsOn = true;
                 plane3.Speed = plane3.Speed + 55;
-                AddSciptFlyToPlane(plane3);
+                AddScriptFlyToPlane(plane3);
                 plane3.MarkAsNoLongerNeeded();
             }
         }
     }
 
-    private void AddSciptFlyToPlane(Vehicle plane)
+    private void AddScriptFlyToPlane(Vehicle plane)
     {
         long timer = 0;
         float headingPlane = plane.Heading;
